@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class SpeedLine : MonoBehaviour 
+{
+	public GameObject[] speedline;
+
+	public Animator[] anim;
+
+	public static SpeedLine _instance;
+
+	float times;
+
+	// Use this for initialization
+	void Start () 
+	{
+		_instance = this;
+	}
+
+	public void ShowOneSpeedLIne()
+	{
+		speedline[0].SetActive(true);
+		anim[0].SetBool("Show",true);
+	}
+
+	public void ShowtwoSpeedLine()
+	{
+		var ls = Instantiate(speedline[1],speedline[1].transform.position,Quaternion.identity) as GameObject;
+		ls.transform.SetParent(transform);
+		ls.transform.localPosition = new Vector3(252f,-594f,0);
+		ls.transform.localScale = new Vector3(1f,1f,1f);
+		ls.SetActive(true);
+		Destroy(ls,0.3f);
+	}
+
+	void ShowSpeedLiane()
+	{
+		speedline[1].SetActive(false);
+	}
+
+	public void HideSpeedLine()
+	{
+		for(int i = 0;i<speedline.Length;i++)
+		{
+			anim[i].SetBool("Hide",true);
+			speedline[i].SetActive(false);
+		}
+	}
+}

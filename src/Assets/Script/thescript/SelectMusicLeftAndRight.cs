@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SelectMusicLeftAndRight : MonoBehaviour {
+
+    public static Zhangjie zhangjies;
+    public void ZhuangjieMove()
+    {
+    }
+}

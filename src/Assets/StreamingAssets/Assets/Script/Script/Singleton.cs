@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Singleton : MonoBehaviour {
+    public int InterstitialADNumber = 1;
+    static Singleton singleton = new Singleton();
+    private Singleton() { }
+
+    public static Singleton GetSingleton()
+    {
+        return singleton;
+    }
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PayAndAdMod : MonoBehaviour
+{
+    //单例
+    public static PayAndAdMod _instances;
+    /// <summary>
+    /// 退出按钮的UI
+    /// </summary>
+    public GameObject ExitgameObj;
+    public Text tex;
+    
+
+    void Awake()
+    {
+        _instances = this;
+    }
+    // Use this for initialization
+    void Start()
+    {
+
+        Application.runInBackground = true;
+        PlayerPrefs.SetInt("foxzi", 0);
+        int a = PlayerPrefs.GetInt("foxzi");
+        try
+        {
+            if (a!=0)
+            {
+                 a++;
+               PlayerPrefs.SetInt("foxzi",a);
+            }
+        }
+        catch
+        {
+            
+           
+        }
+    }
+
+    //退出游戏
+    public void ExutGame()
+    {
+        ExitgameObj.SetActive(true);
+    }
+
+    public void showTex( string a )
+    {
+        
+    }
+   
+}
