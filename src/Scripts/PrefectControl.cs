@@ -74,7 +74,7 @@ public class PrefectControl : MonoBehaviour {
                 }
             }
 
-        if (gameObject.name == "EndNote2(Clone)")
+        if (titleFrame.name == "EndNote2(Clone)")
         {
             Debug.LogError("EnemyEnds2");
             //触碰问题标记
@@ -98,7 +98,7 @@ public class PrefectControl : MonoBehaviour {
 					SpeedLine._instance.HideSpeedLine();
 			}
             TheScoreHp._instance.GotoEnd();
-        }else if(gameObject.name == "EndNote(Clone)")
+        }else if(titleFrame.name == "EndNote(Clone)")
         {
             Debug.LogError("END");
             if (!TheScoreHp._instance.IsGoodLeft) {

@@ -367,10 +367,10 @@ public class UIPlayerResurrect : MonoBehaviour {
             Resnum.text = "25";
         }
 
-        if (UIThezuanshiTiLiControl.zuanshi >= SubZuanshiNum)
+        if (TheTilizuanshi.zuanshi >= SubZuanshiNum)
         {            
-            UIThezuanshiTiLiControl.zuanshi -= SubZuanshiNum;
-            UIThezuanshiTiLiControl._instance.SaveNum();
+            TheTilizuanshi.zuanshi -= SubZuanshiNum;
+            TheTilizuanshi._instance.SaveNum();
             Umeng.GA.Buy("Res", 1, SubZuanshiNum);
             IsDesCountDown = false;
             StartCoroutine(this.HideRes());
@@ -442,7 +442,7 @@ public class UIPlayerResurrect : MonoBehaviour {
         
         IsResurrect = false;
 
-        UIThezuanshiTiLiControl._instance.SaveNum();
+        TheTilizuanshi._instance.SaveNum();
         TheScoreHp._instance.IsGameOver = true;
         TheScoreHp._instance.MainCamera.enabled = false;
         StartCoroutine(PlayTheMusics._instance.OverPuaseMusic());
@@ -491,10 +491,10 @@ public class UIPlayerResurrect : MonoBehaviour {
         ToadySeeMovienum--;
         PlayerPrefs.SetInt("Key_frequency", ToadySeeMovienum);
         MovieNum.text = ToadySeeMovienum.ToString();
-        UIThezuanshiTiLiControl.zuanshi += 15;
+        TheTilizuanshi.zuanshi += 15;
 
-        UIThezuanshiTiLiControl._instance.SaveNum();
-        UIThezuanshiTiLiControl._instance.SaveNum();
+        TheTilizuanshi._instance.SaveNum();
+        TheTilizuanshi._instance.SaveNum();
     }
 
     public void IsNoFullzuanshi()
@@ -518,8 +518,8 @@ public class UIPlayerResurrect : MonoBehaviour {
 
     public void PaySucceed()
     {
-        UIThezuanshiTiLiControl.zuanshi += 600;
-        UIThezuanshiTiLiControl._instance.SaveNum();
+        TheTilizuanshi.zuanshi += 600;
+        TheTilizuanshi._instance.SaveNum();
 
         Umeng.GA.Bonus(600, Umeng.GA.BonusSource.Source3);
     }

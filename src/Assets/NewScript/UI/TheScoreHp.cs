@@ -288,7 +288,7 @@ public class TheScoreHp : MonoBehaviour
                 UIPlayerResurrect._instance.SubZuanshiNum = 25;
                 UIPlayerResurrect._instance.Resnum.text = "25";
             }
-            if (UIThezuanshiTiLiControl.zuanshi >= UIPlayerResurrect._instance.SubZuanshiNum)
+            if (TheTilizuanshi.zuanshi >= UIPlayerResurrect._instance.SubZuanshiNum)
             {
                 UIPlayerResurrect._instance.IsFullzuanshi();
             }

@@ -48,7 +48,7 @@ public class ShopingControl : MonoBehaviour
     {
         langeuagenum = PlayerPrefs.GetInt("Key_Language");
         ShopingChangeLuange();
-       int isAddNum = PlayerPrefs.GetInt("Key_AD");
+       int isAddNum = PlayerPrefs.GetInt("Key_NoAD");
         if (isAddNum==1)
         {
             changerbutton();
@@ -168,13 +168,13 @@ public class ShopingControl : MonoBehaviour
     public void PayThestrength100()
     {
         IsBuystrength100 = true;
-        PurcharsingOnOurself.Instacne.BuyProductID("strength20");
+        PurcharsingOnOurself.Instacne.BuyProductID("strength100");
         Umeng.Analytics.Event("BuyShop");
     }
     public void Limitlessstrength()
     {
         IsBuyLimitlessstrength = true;
-        PurcharsingOnOurself.Instacne.BuyProductID("strength100");
+        PurcharsingOnOurself.Instacne.BuyProductID("limitlessstrength");
         Umeng.Analytics.Event("BuyShop");
     }
     public static void Paysurccese(string IDs)

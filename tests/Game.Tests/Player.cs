@@ -1,0 +1,31 @@
+// The tests' player: a new install of the game booted in a folder of its own, driven by the start's typed commands.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Player : IDisposable
+{
+    protected readonly string Save = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    protected Player()
+    {
+        Game.Boot(Save);
+    }
+
+    // Runs the commands, one a line, and returns what they printed.
+    protected string Run(params string[] lines)
+    {
+        var o = new StringWriter();
+        foreach (string line in lines) Commands.Run(line, o);
+        return o.ToString();
+    }
+
+    public void Dispose()
+    {
+        Host.Reset(Save);
+        if (Directory.Exists(Save)) Directory.Delete(Save, true);
+    }
+}
