@@ -185,6 +185,7 @@ public static class PlayScene
         {
             var b = C<Button>("Ball" + i, psb.SelectBallsObj).gameObject;
             b.tag = "Ball" + i;
+            b.transform.localPosition = new Vector3(150 * (i - 1), 0, 0);
             b.AddComponent<TheobjTag>();
             return b;
         }).ToArray();

@@ -16,12 +16,14 @@ public class MenuRuleTests : MenuPlayer
         Assert.Equal(180, PlayerPrefs.GetInt("Key_tilitimer1"));
         Restart(("Key_tili", 25), ("lastTime", Ago(2 * 3600)));
         Assert.Equal("25/15", Text("Canvas/TopBar/Stamina"));
-        Restart(("Key_tili", 3), ("Key_tilitimer1", 60), ("lastTime", Ago(50)));
+        Restart(("Key_tili", 3), ("lastTime", Ago(50)));
         Assert.Equal("3/15", Text("Canvas/TopBar/Stamina"));
+        Assert.Matches("^02:(10|09)$", Text("Canvas/TopBar/Countdown"));
+        Restart(("Key_tili", 3), ("Key_tilitimer1", 60), ("lastTime", Ago(50)));
         Assert.Matches("^00:(10|09)$", Text("Canvas/TopBar/Countdown"));
-        Restart(("Key_tili", 3), ("Key_tilitimer1", 60), ("lastTime", Ago(200)));
+        Restart(("Key_tili", 3), ("Key_tilitimer1", 60), ("lastTime", Ago(100)));
         Assert.Equal("4/15", Text("Canvas/TopBar/Stamina"));
-        Assert.Matches("^00:(40|39)$", Text("Canvas/TopBar/Countdown"));
+        Assert.Matches("^02:(20|19)$", Text("Canvas/TopBar/Countdown"));
     }
 
     [Fact]
@@ -82,7 +84,7 @@ public class MenuRuleTests : MenuPlayer
         PlayerPrefs.SetInt("Key_TheMusicID", 2);
         http.GetMusicRank();
         Host.Frames(2);
-        Assert.Equal(new[] { "1 Bruno", "0 GUEST_USER_ID" }, GetandPostHttps.RankRank.Keys.Select(k => GetandPostHttps.RankRank[k] + " " + GetandPostHttps.RankID[k]));
+        Assert.Equal(new[] { "1 u1002", "0 GUEST_USER_ID" }, GetandPostHttps.RankRank.Keys.Select(k => GetandPostHttps.RankRank[k] + " " + GetandPostHttps.RankID[k]));
         Host.RegisterServer("ranking.example", (url, post) => throw new IOException("down"));
         http.GetMusicRank();
         Host.Frames(2);

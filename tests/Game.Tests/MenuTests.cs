@@ -10,15 +10,18 @@ using Xunit;
 // The menu's player: reads the screen, starts the menu again with changed PlayerPrefs.
 public abstract class MenuPlayer : Player
 {
-    // Every text shown at path on the screen now (the screen also takes the sounds: path "sounds").
-    protected string[] Shown(string path) => Run("screen").Split('\n').Select(l => l.TrimEnd('\r'))
+    // Every text shown at path on a screen (its sounds: path "sounds"), and the first one on the screen now.
+    protected static string[] Shown(string screen, string path) => screen.Split('\n').Select(l => l.TrimEnd('\r'))
         .Where(l => l.StartsWith(path + ": ")).Select(l => l.Substring(path.Length + 2)).ToArray();
+
+    protected string[] Shown(string path) => Shown(Run("screen"), path);
 
     protected string Text(string path) => Shown(path).FirstOrDefault();
 
-    // The menu started again (as on the next start) with these PlayerPrefs, its first frame run.
+    // The menu started again (as on the next start: the countdown's static as at launch) with these PlayerPrefs, its first frame run.
     protected void Restart(params (string key, object value)[] prefs)
     {
+        TheTilizuanshi.tilitimer1 = 180;
         foreach (var (k, v) in prefs)
             if (v is int i) PlayerPrefs.SetInt(k, i); else PlayerPrefs.SetString(k, (string)v);
         Host.LoadScene("Setting");
@@ -47,16 +50,19 @@ public class MenuTests : MenuPlayer
     [Fact]
     public void Job2_BackgroundMusicPlaysTheSongsNotesAndStops()
     {
-        Run("frames 10", "screen", "click SoundControl BackMusiccontrol", "frames 60");
-        Assert.Equal("On", Text("Canvas/Settings/Music/Text"));
-        Run("frames 60");
-        Assert.Matches("^([a-g][0-9]m? ?)+$", Shown("sounds")[0]);
+        Run("frames 10", "screen", "click SoundControl BackMusiccontrol", "frames 120");
+        string on = Run("screen");
+        Assert.Equal("On", Shown(on, "Canvas/Settings/Music/Text")[0]);
+        Assert.Matches("^click( [a-g][0-9]m?)+$", Shown(on, "sounds")[0]);
         Run("click SoundControl BackMusiccontrol", "frames 1", "screen", "frames 120");
-        Assert.Equal("Off", Text("Canvas/Settings/Music/Text"));
-        Assert.Equal("", Shown("sounds")[0]);
+        string off = Run("screen");
+        Assert.Equal("Off", Shown(off, "Canvas/Settings/Music/Text")[0]);
+        Assert.Equal("", Shown(off, "sounds")[0]);
         Run("click SoundControl ChangeSounds", "screen", "drag 800 300 200 300");
-        Assert.Equal("Off", Text("Canvas/Settings/Sound/Text"));
-        Assert.Equal("", Shown("sounds")[0]);
+        string mute = Run("screen");
+        Assert.Equal("Off", Shown(mute, "Canvas/Settings/Sound/Text")[0]);
+        Assert.Equal("Mary Had A Little Lamb", Shown(mute, "Canvas/SongName")[0]);
+        Assert.Equal("", Shown(mute, "sounds")[0]);
     }
 
     [Fact]
@@ -80,7 +86,7 @@ public class MenuTests : MenuPlayer
         Run("click ShopingControl Pay50DiamondTili", "frames 1");
         Assert.Equal("25/15", Text("Canvas/TopBar/Stamina"));
         Assert.Equal("10", Text("Canvas/TopBar/Gems"));
-        Run("frames 150", "click ShopingControl Pay50DiamondTili", "frames 1");
+        Run("click ShopingControl Pay50DiamondTili", "frames 1");
         Assert.Equal("Not enough gems", Text("Canvas/Message"));
         Assert.Equal("25/15", Text("Canvas/TopBar/Stamina"));
         Assert.Equal("10", Text("Canvas/TopBar/Gems"));
@@ -117,6 +123,8 @@ public class MenuTests : MenuPlayer
         Run("click RankingList ShowAllScoreRanking", "frames 120");
         Assert.Equal("Overall ranking", Text("Canvas/Rankings/Title"));
         Assert.Equal(new[] { "Alice", "Chen", "Bruno", "Dana", "Emil" }, Shown(item + "User_Name"));
+        Run("click RankingControl InputFriendsBut", "frames 2");
+        Assert.Equal("Login to upload score", Text("Canvas/Rankings/Login/Text"));
         Run("click Return ReturnSetting");
         string empty = Path.Combine(Save, "empty.txt");
         Directory.CreateDirectory(Save);

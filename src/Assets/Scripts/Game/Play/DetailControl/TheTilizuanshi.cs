@@ -56,13 +56,13 @@ public class TheTilizuanshi : MonoBehaviour
         }
         else    Showzuanshitili[2].enabled=true;          
 		Showzuanshitili [1].text = zuanshi.ToString ();
+		tilitimer1 = PlayerPrefs.GetInt ("Key_tilitimer1");
 
 		SaveNum ();	
 
         Offlinephysical();
         
         Umeng.GA.StartLevel("Level Setting");
-		tilitimer1 = PlayerPrefs.GetInt ("Key_tilitimer1");
 
 	}
 
@@ -119,7 +119,7 @@ public class TheTilizuanshi : MonoBehaviour
                     secones=0;
 					tili+=1;					
 					SaveNum ();
-                    tilitimer1-=remain;
+                    tilitimer1=180+remain;
 					PlayerPrefs.SetInt ("Key_tilitimer1", tilitimer1);
 					Showzuanshitili[2].text=string.Format("{0:D2}:{1:D2}", tilitimer1 / 60, tilitimer1 % 60);
 
