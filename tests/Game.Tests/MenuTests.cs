@@ -18,10 +18,9 @@ public abstract class MenuPlayer : Player
 
     protected string Text(string path) => Shown(path).FirstOrDefault();
 
-    // The menu started again (as on the next start: the countdown's static as at launch) with these PlayerPrefs, its first frame run.
+    // The menu started again with these PlayerPrefs, its first frame run.
     protected void Restart(params (string key, object value)[] prefs)
     {
-        TheTilizuanshi.tilitimer1 = 180;
         foreach (var (k, v) in prefs)
             if (v is int i) PlayerPrefs.SetInt(k, i); else PlayerPrefs.SetString(k, (string)v);
         Host.LoadScene("Setting");
