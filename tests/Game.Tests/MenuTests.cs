@@ -142,12 +142,7 @@ public class MenuTests : MenuPlayer
         Assert.Equal("Sky Hop", Text("Canvas/MoreGames/Game3/Text"));
         Assert.Null(GameObject.Find("Canvas/MoreGames/Game4"));
         Assert.Equal(64, GameObject.Find("Canvas/MoreGames/Game2/Icon").GetComponent<Image>().sprite.texture.width);
-        var console = Console.Out;
-        var o = new StringWriter();
-        Console.SetOut(o);
-        try { Run("click ShowMoreGame twoGame"); }
-        finally { Console.SetOut(console); }
-        Assert.Contains("Opening market://details?id=com.example.tilerun", o.ToString());
+        Assert.Contains("Opening market://details?id=com.example.tilerun", Console("click ShowMoreGame twoGame"));
     }
 
     [Fact]

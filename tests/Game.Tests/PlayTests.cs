@@ -41,17 +41,6 @@ public abstract class PlayPlayer : Player
     }
 
     protected static string Scene => SceneManager.GetActiveScene().name;
-
-    // What the commands printed on the console (Debug.Log, stand-ins).
-    protected string Console(params string[] lines)
-    {
-        var console = System.Console.Out;
-        var o = new StringWriter();
-        System.Console.SetOut(o);
-        try { Run(lines); }
-        finally { System.Console.SetOut(console); }
-        return o.ToString();
-    }
 }
 
 public class PlayTests : PlayPlayer

@@ -23,6 +23,17 @@ public abstract class Player : IDisposable
         return o.ToString();
     }
 
+    // What the commands printed on the console (Debug.Log, stand-ins).
+    protected string Console(params string[] lines)
+    {
+        var console = System.Console.Out;
+        var o = new StringWriter();
+        System.Console.SetOut(o);
+        try { Run(lines); }
+        finally { System.Console.SetOut(console); }
+        return o.ToString();
+    }
+
     public void Dispose()
     {
         Host.Reset(Save);
