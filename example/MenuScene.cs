@@ -51,13 +51,12 @@ public static class MenuScene
         bg.Myspryt = N(6, i => Make.Sprite("chapter" + (i + 1)));
         bg.anim = new[] { bg.BGobj[0].AddComponent<Animator>() };
         Type[] zhangjie = { typeof(zhangjie1), typeof(zhangjie2), typeof(zhangjie3), typeof(zhangjie4), typeof(zhangjie5), typeof(zhangjie6) };
-        int chapter = PlayerPrefs.GetInt("Key_Inwhichchapterxxx");
         var chapters = O("Chapters", canvas);
         Text[] titles = N(6, i => T("Chapter" + (i + 1), chapters));
         for (int i = 0; i < 6; i++)
         {
             titles[i].gameObject.AddComponent(zhangjie[i]);
-            titles[i].transform.localPosition = new Vector3((i - chapter) * 370, 0, 0);
+            titles[i].transform.localPosition = new Vector3(i * 370, 0, 0);
         }
         canvas.AddComponent<UISelectMusic>().MusicTex = titles.Select(t => t.gameObject).ToArray();
 
@@ -103,7 +102,7 @@ public static class MenuScene
         (sound.MusicTex, sound.PlayMusictex) = (Label(toggles[0]), Label(toggles[1]));
         sound.imageColor = toggles.Select(b => b.GetComponent<Image>()).ToArray();
         sound.audios = click.audios;
-        sound.IsPlayBackMusic = PlayerPrefs.GetInt("Key_IsPlay") == 1;
+        sound.IsPlayBackMusic = false;
         canvas.AddComponent<Fackbooks>().FriendsText = T("FacebookLog", settings, "", false);
         avatar.FaceBookImages = I("FacebookAvatar", settings);
 

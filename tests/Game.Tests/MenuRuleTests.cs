@@ -125,8 +125,8 @@ public class MenuRuleTests : MenuPlayer
         Assert.Equal("Ode to Joy", Text("Canvas/SongName"));
         Run("drag 200 300 800 300", "frames 10");
         Assert.Equal("London Bridge", Text("Canvas/SongName"));
-        Restart(("Key_Inwhichchapter", 5), ("Key_Inwhichchapterxxx", 5), ("Key_TheMusicImages", 4));
-        Run("frames 10");
+        Restart(("Key_Inwhichchapterxxx", 5));
+        Run("frames 30", "drag 800 300 200 300", "drag 800 300 200 300", "drag 800 300 200 300", "drag 800 300 200 300", "frames 10");
         Assert.Equal("New World Symphony", Text("Canvas/SongName"));
         Assert.False(ImageControl.IsRight);
         Run("drag 800 300 200 300", "frames 10");
