@@ -21,9 +21,9 @@ public static class Build
     }
 
     // A UI Text with its first words.
-    public static Text Text(string name, GameObject parent, string text = "")
+    public static Text Text(string name, GameObject parent, string text = "", bool active = true)
     {
-        var t = Add<Text>(name, parent);
+        var t = Add<Text>(name, parent, active);
         t.text = text;
         return t;
     }

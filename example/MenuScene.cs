@@ -14,12 +14,7 @@ public static class MenuScene
     static GameObject O(string name, GameObject parent, bool active = true) => Make.Obj(name, parent, active);
     static Image I(string name, GameObject parent, bool active = true) => Make.Add<Image>(name, parent, active);
 
-    static Text T(string name, GameObject parent, string text = "", bool active = true)
-    {
-        var t = Make.Add<Text>(name, parent, active);
-        t.text = text;
-        return t;
-    }
+    static Text T(string name, GameObject parent, string text = "", bool active = true) => Make.Text(name, parent, text, active);
 
     // A button (Image + Button) with a Text child "Text".
     static Button Btn(string name, GameObject parent, string text = "")
