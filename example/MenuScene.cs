@@ -131,7 +131,7 @@ public static class MenuScene
         var rc = ranks.AddComponent<RankingControl>();
         rc.MusicText = T("Title", ranks);
         rc.Ranktype = new[] { Btn("World", ranks), Btn("Friends", ranks) };
-        rc.ButtonColor = rc.Ranktype.Select(b => { b.gameObject.AddComponent<Renderer>(); return b.gameObject; }).ToArray();
+        rc.ButtonColor = rc.Ranktype.Select(b => b.gameObject).ToArray();
         rc.ShowAndHideSprite = new[] { Make.Sprite("tab"), Make.Sprite("tabSelected") };
         (rc.Loginfacebook, rc.Loagin) = (O("LoginFacebookAAAA", ranks, false), O("Login", ranks, false));
         rc.texts = new[] { Label(rc.Ranktype[0]), Label(rc.Ranktype[1]), T("ScoreRanking", ranks), T("Text", rc.Loginfacebook), T("Text", rc.Loagin) };

@@ -171,8 +171,8 @@ public class RankingControl : MonoBehaviour
         {
             Debug.Log("获取排行失败");
         }
-        ButtonColor[0].GetComponent<Renderer>().material.color = new Color(255, 255, 255, 1);
-        ButtonColor[1].GetComponent<Renderer>().material.color = new Color(255, 255, 255, 0);
+        ButtonColor[0].GetComponent<Image>().color = new Color(255, 255, 255, 1);
+        ButtonColor[1].GetComponent<Image>().color = new Color(255, 255, 255, 0);
     }
 
     public void ShowWorldRanking()
@@ -194,8 +194,8 @@ public class RankingControl : MonoBehaviour
             Debug.Log("获取排行失败");
         }
 
-        ButtonColor[0].GetComponent<Renderer>().material.color = new Color(255, 255, 255, 0);
-        ButtonColor[1].GetComponent<Renderer>().material.color = new Color(255, 255, 255, 1);
+        ButtonColor[0].GetComponent<Image>().color = new Color(255, 255, 255, 0);
+        ButtonColor[1].GetComponent<Image>().color = new Color(255, 255, 255, 1);
     }
     public IEnumerator SwpanRanking()
     {
@@ -349,6 +349,7 @@ public class RankingControl : MonoBehaviour
 
     public void DesALLRankobj()
     {
+        DesRankPlane();
     }
 
     public void DesRankPlane()

@@ -36,6 +36,7 @@ public class RateForUsControl : MonoBehaviour
 
         if (slider.value >= 0 && slider.value <= 0.1f)
         {
+            UpdateTimes(5);
             HideAllStar();
         }
         else if (slider.value >= 0.1f && slider.value <= 0.282f)

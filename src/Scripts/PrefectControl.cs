@@ -130,7 +130,7 @@ public class PrefectControl : MonoBehaviour {
         //未点击掉进MissCollider
         if (other.gameObject.CompareTag("MissCollider"))
         {
-            if (gameObject.name == "EndNote2(Clone)" || gameObject.name == "EndNote(Clone)")
+            if (titleFrame.name == "EndNote2(Clone)" || titleFrame.name == "EndNote(Clone)")
             {
                 TheScoreHp._instance.GotoEnd();
             }

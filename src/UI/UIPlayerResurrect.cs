@@ -435,7 +435,7 @@ public class UIPlayerResurrect : MonoBehaviour {
             Debug.Log("评价");
             TheScoreHp._instance.resUS.SetActive(true);
         }
-        else if(OverNum >= 20 && OverNum % 5 == 0)
+        else if(OverNum >= 20 && OverNum % 5 == 0 && PlayerPrefs.GetInt("Key_NoAD") == 0)
         {
             CreatGoogleVideo.Instance.PlayVideo();           
         }

@@ -62,6 +62,8 @@ public class MenuTests : MenuPlayer
         Assert.Equal("Off", Shown(mute, "Canvas/Settings/Sound/Text")[0]);
         Assert.Equal("Mary Had A Little Lamb", Shown(mute, "Canvas/SongName")[0]);
         Assert.Equal("", Shown(mute, "sounds")[0]);
+        Restart();
+        Assert.Equal("Off", Text("Canvas/Settings/Sound/Text"));
     }
 
     [Fact]
@@ -117,6 +119,12 @@ public class MenuTests : MenuPlayer
         const string item = "Canvas/Rankings/Panels/RankingPanel(Clone)/Scroll View/Viewport/Content/Item_Other(Clone)/";
         Assert.Equal(new[] { "Bruno", "Alice", "Chen", "Emil" }, Shown(item + "User_Name"));
         Assert.Equal(new[] { "9600", "9200", "7100", "4300" }, Shown(item + "User_Grade"));
+        // The World tab: the song's ranking again, in one panel; the tabs' colours.
+        Run("click RankingControl InputWorldBut", "frames 120");
+        Assert.Single(Host.SceneObjects, g => g.name == "RankingPanel(Clone)");
+        Assert.Equal(new[] { "Bruno", "Alice", "Chen", "Emil" }, Shown(item + "User_Name"));
+        Run("click RankingControl ShowWorldRanking");
+        Assert.Equal(new[] { 0f, 1f }, RankingControl._instance.ButtonColor.Select(b => b.GetComponent<Image>().color.a));
         Run("click Return ReturnSetting", "frames 2");
         Assert.Null(Text("Canvas/Rankings/Title"));
         Run("click RankingList ShowAllScoreRanking", "frames 120");

@@ -43,6 +43,16 @@ public class PlayRuleTests : PlayPlayer
         PlayTheMusics._instance.JosnJiexi();
         Run("frames 800");
         Assert.Equal("g4 d4 g4 d4 g4 d4 g4 b4 d5 c5 a4 c5 a4 c5 a4 f4m a4 d4 b4 a4 g4 f4m g4", string.Join(" ", Host.TakeSounds()));
+        // Sharps of octave 3 written ##f3, ##g3, in both hands' files.
+        foreach (string hand in new[] { "0_", "1_" })
+            Host.RegisterResource("song/" + hand + "Sharps", new TextAsset(System.Convert.ToBase64String(
+                System.Text.Encoding.UTF8.GetBytes("[[\"##f3\",300,false],[\"##g3\",300,false],[\"##a3\",300,false]]"))));
+        Play("Sharps");
+        Run("frames 1");
+        Host.TakeSounds();
+        PlayTheMusics._instance.JosnJiexi();
+        Run("frames 100");
+        Assert.Equal("f3m g3m a3m", string.Join(" ", Host.TakeSounds()));
     }
 
     [Fact]
@@ -67,6 +77,13 @@ public class PlayRuleTests : PlayPlayer
             Run("frames 7");
             Assert.Equal(stars, Enumerable.Range(1, 3).Count(k => Shows("Canvas/Star" + k)));
         }
+        // A chart of 200 notes: from the 100th on, 30 points a note, as scoring gives: 4380 x 0.6 = 2628 points for 100 %.
+        Host.LoadScene("Play 2");
+        Run("frames 1");
+        ScoreNum._instance.Totelnote = 200;
+        ScoreNum.Scorenum = 2628;
+        Run("frames 16");
+        Assert.Equal(3, Enumerable.Range(1, 3).Count(k => Shows("Canvas/Star" + k)));
     }
 
     [Fact]
@@ -100,7 +117,7 @@ public class PlayRuleTests : PlayPlayer
     [Fact]
     public void RevivesCost15Then20AVideoOnceAGameAndTheCountdownEndsTheGame()
     {
-        Reopen(("Key_zuanshi", 15));
+        Reopen(("Key_zuanshi", 15), ("Key_OverNum", 19), ("Key_NoAD", 1));
         StartSong();
         Run("key S", "key S", "frames 40");
         Assert.Equal("15", Text("Canvas/Resurrect/Full/Gems/Price"));
@@ -116,15 +133,20 @@ public class PlayRuleTests : PlayPlayer
         Run("click UIPlayerResurrect BackGame");
         Host.TakeSounds();
         var counts = new List<string>();
-        for (int i = 0; i < 900 && !Shows("Canvas/GameOver"); i++)
+        string console = Console(() =>
         {
-            Run("frames 1");
-            string c = Text("Canvas/Resurrect/Full/Count");
-            if (!string.IsNullOrEmpty(c) && c != counts.LastOrDefault()) counts.Add(c);
-        }
+            for (int i = 0; i < 900 && !Shows("Canvas/GameOver"); i++)
+            {
+                Run("frames 1");
+                string c = Text("Canvas/Resurrect/Full/Count");
+                if (!string.IsNullOrEmpty(c) && c != counts.LastOrDefault()) counts.Add(c);
+            }
+        });
         Assert.Equal("10 9 8 7 6 5 4 3 2 1 0", string.Join(" ", counts));
         Assert.Equal(12, Host.TakeSounds().Count(s => s == "countdown"));
         Assert.False(Shows("Canvas/Resurrect"));
-        Assert.Equal((15, 1), (PlayerPrefs.GetInt("Key_zuanshi"), PlayerPrefs.GetInt("Key_OverNum")));
+        // The 20th game over: no video ad once no-ads is bought.
+        Assert.Equal((15, 20), (PlayerPrefs.GetInt("Key_zuanshi"), PlayerPrefs.GetInt("Key_OverNum")));
+        Assert.DoesNotContain("Ads:", console);
     }
 }

@@ -107,7 +107,7 @@ public class PlayTests : PlayPlayer
     [Fact]
     public void Job11_AtZeroHpGemsOrAVideoReviveElseGameOver()
     {
-        Reopen(("Key_zuanshi", 20));
+        Reopen(("Key_zuanshi", 20), ("Key_OverNum", 9), ("Key_NoAD", 1));
         StartSong();
         Run("key S", "key S", "frames 100");
         Assert.Equal(("10", "15"), (Text("Canvas/Resurrect/Full/Count"), Text("Canvas/Resurrect/Full/Gems/Price")));
@@ -124,7 +124,8 @@ public class PlayTests : PlayPlayer
         Run("click UIPlayerResurrect BackGame", "frames 1");
         Assert.Contains("Ads: rewarded video", Console("click UIPlayerResurrect SeeMoveToResrrect", "frames 100"));
         Assert.Equal(1f, Hp);
-        Run("frames 200", "tap 540 900", "key S", "key S", "frames 100");
+        // The 10th game over: no video ad once no-ads is bought.
+        Assert.DoesNotContain("Ads:", Console("frames 200", "tap 540 900", "key S", "key S", "frames 100"));
         Assert.True(Shows("Canvas/GameOver"));
         Assert.False(Shows("Canvas/Resurrect"));
     }
@@ -180,8 +181,13 @@ public class PlayTests : PlayPlayer
         Run("key S", "key S", "frames 100");
         Assert.True(Shows("Canvas/GameOver"));
         Assert.Equal("Rate us", Text("Canvas/RateUs/Text"));
+        int Stars() => Enumerable.Range(1, 5).Count(k => Shows("Canvas/RateUs/Star" + k));
         Run("slide Canvas/RateUs/Slider 0.7", "frames 1");
-        Assert.Equal(4, Enumerable.Range(1, 5).Count(k => Shows("Canvas/RateUs/Star" + k)));
+        Assert.Equal(4, Stars());
+        Run("slide Canvas/RateUs/Slider 0.05", "frames 1");
+        Assert.Equal(0, Stars());
+        Run("slide Canvas/RateUs/Slider 0.7", "frames 1");
+        Assert.Equal(4, Stars());
         Assert.Contains("Opening market://details?id=", Console("click TheScoreHp GotoHttp"));
         Assert.False(Shows("Canvas/RateUs"));
         Run("click Canvas/RateUs SetActive true", "slide Canvas/RateUs/Slider 0.4", "frames 1");

@@ -24,12 +24,14 @@ public abstract class Player : IDisposable
     }
 
     // What the commands printed on the console (Debug.Log, stand-ins).
-    protected string Console(params string[] lines)
+    protected string Console(params string[] lines) => Console(() => Run(lines));
+
+    protected string Console(Action play)
     {
         var console = System.Console.Out;
         var o = new StringWriter();
         System.Console.SetOut(o);
-        try { Run(lines); }
+        try { play(); }
         finally { System.Console.SetOut(console); }
         return o.ToString();
     }

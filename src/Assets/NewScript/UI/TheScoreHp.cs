@@ -258,7 +258,7 @@ public class TheScoreHp : MonoBehaviour
                 Debug.Log("评价");
                 resUS.SetActive(true);
             }
-            else if (OverNum >= 10 && OverNum % 5 == 0)
+            else if (OverNum >= 10 && OverNum % 5 == 0 && PlayerPrefs.GetInt("Key_NoAD") == 0)
             {
                 CreatGoogleVideo.Instance.PlayVideo();
             }

@@ -74,7 +74,7 @@ public class PlayingMusicPlay : MonoBehaviour
         StringBuilder builder = new StringBuilder();
         builder.Append(moshiName);
         builder.Append(anyName);
-        string paths = Base64Any.AnyJson(moshiName + "1_" + MusicStr);
+        string paths = Base64Any.AnyJson(moshiName + "0_" + MusicStr);
         string paths1 = Base64Any.AnyJson(moshiName + "1_" + MusicStr);
 
         paths = paths.Replace("[[", string.Empty);
@@ -155,8 +155,8 @@ public class PlayingMusicPlay : MonoBehaviour
             s = s.Replace("##c3", "c3m");    
             s = s.Replace("##d3", "d3m");    
             s = s.Replace("##e3", "e3m");    
-            s = s.Replace("##g3", "f3m");    
-            s = s.Replace("##f3", "g3m");    
+            s = s.Replace("##g3", "g3m");    
+            s = s.Replace("##f3", "f3m");    
             if (!gBool)//第一次()
             {
                 yield return new WaitForSeconds(Thelatetimes * 0.001f);
@@ -338,7 +338,7 @@ public class PlayingMusicPlay : MonoBehaviour
             if (D_gBool)//不是第一次时
             {
                 D_dt = D_Thelatetimes - D_lasttimes;
-                yield return new WaitForSeconds(x_dt * 0.001f);
+                yield return new WaitForSeconds(D_dt * 0.001f);
             }else
             {   //第一次
                 yield return new WaitForSeconds(D_Thelatetimes * 0.001f);
@@ -448,6 +448,7 @@ public class PlayingMusicPlay : MonoBehaviour
             PlayerPrefs.SetInt("Key_TheMusicImagesxxx", id);
             PlayerPrefs.SetInt("Key_Inwhichchapterxxx", 5);//当前章节
         }
+        id = PlayerPrefs.GetInt("Key_TheMusicID");
         if (id == 4 || id == 10 || id == 12 || id == 18 || id == 23 || id == 25)
         {
             speedType = SpeedType.speed15;//最高速度

@@ -138,7 +138,7 @@ public class ScoreNum : MonoBehaviour
             }
             else if  (i >= 10)
             {
-                endnum += 3 * (i/10);
+                endnum += 3 * Mathf.Min(i / 10, 10);
             }
         }
     }

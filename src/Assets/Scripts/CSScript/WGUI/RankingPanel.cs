@@ -341,7 +341,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
         }
         else
         {
-            if ((RankingControl._instance.ranktype == RankType.NoteFriendsRanks || RankingControl._instance.ranktype == RankType.none))
+            if ((RankingControl._instance.ranktype == RankType.NoteFriendsRanks || RankingControl._instance.ranktype == RankType.none || RankingControl._instance.ranktype == RankType.NoteWorldRanks))
             {
                 num = GetandPostHttps.RankRank.Count;
             }
@@ -860,7 +860,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
         if (SceneManager.GetActiveScene().name == "Setting")
         {
             if (RankingControl._instance.ranktype == RankType.NoteFriendsRanks ||
-                RankingControl._instance.ranktype == RankType.none)
+                RankingControl._instance.ranktype == RankType.none || RankingControl._instance.ranktype == RankType.NoteWorldRanks)
             {
                 GetandPostHttps.RankRank.TryGetValue(RankNum, out ranknum);
                 GetandPostHttps.RankName.TryGetValue(RankNum, out names);
@@ -1336,7 +1336,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
                 {
 
                 }
-                if (Application.platform == RuntimePlatform.Android)
+                if (Application.platform != RuntimePlatform.Android)
                 {
                     var path = Application.dataPath + "/ICOX.png";
 
@@ -1559,7 +1559,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
         string score;
         if (SceneManager.GetActiveScene().name == "Setting")
         {
-            if (RankingControl._instance.ranktype == RankType.NoteFriendsRanks || RankingControl._instance.ranktype == RankType.none)
+            if (RankingControl._instance.ranktype == RankType.NoteFriendsRanks || RankingControl._instance.ranktype == RankType.none || RankingControl._instance.ranktype == RankType.NoteWorldRanks)
             {
                 GetandPostHttps.RankRank.TryGetValue(RankNum, out ranknum);
                 GetandPostHttps.RankName.TryGetValue(RankNum, out names);

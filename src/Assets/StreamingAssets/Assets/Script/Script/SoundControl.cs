@@ -27,7 +27,7 @@ public class SoundControl : MonoBehaviour
     public void SoundContekdsd()
     {
         langeuagenum = PlayerPrefs.GetInt("Key_Language");
-        PlayerPrefs.SetInt("Key_Sound", SoundValue);
+        PlayerPrefs.SetInt("Key_Sound", PlayerPrefs.GetInt("Key_Sound", SoundValue));
         SoundValue = PlayerPrefs.GetInt("Key_Sound");
         if (SoundValue == 1)
         {

@@ -90,8 +90,8 @@ public class PlayTheMusics : MonoBehaviour {
         Ex23 = Ex23.Replace("##c3", "c3m");
         Ex23 = Ex23.Replace("##d3", "d3m");
         Ex23 = Ex23.Replace("##e3", "e3m");
-        Ex23 = Ex23.Replace("##g3", "f3m");
-        Ex23 = Ex23.Replace("##f3", "g3m");
+        Ex23 = Ex23.Replace("##g3", "g3m");
+        Ex23 = Ex23.Replace("##f3", "f3m");
         strList = Ex23.Split('@');
 
         //左边的音乐
@@ -110,8 +110,8 @@ public class PlayTheMusics : MonoBehaviour {
         Ex2 = Ex2.Replace("##c3", "c3m");
         Ex2 = Ex2.Replace("##d3", "d3m");
         Ex2 = Ex2.Replace("##e3", "e3m");
-        Ex2 = Ex2.Replace("##g3", "f3m");
-        Ex2 = Ex2.Replace("##f3", "g3m");
+        Ex2 = Ex2.Replace("##g3", "g3m");
+        Ex2 = Ex2.Replace("##f3", "f3m");
         strList1 = Ex2.Split('@');
         TotelNoteNum();
 
