@@ -1,4 +1,4 @@
-// The rules that the menu's jobs rest on: stamina, shop, purchases, rankings, the promotion list, the song carousel's ends.
+// The rules that the menu rests on: stamina, shop, purchases, rankings, the promotion list, the song carousel's ends.
 using System.IO;
 using System.Linq;
 using UnityEngine;

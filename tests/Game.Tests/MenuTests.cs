@@ -1,4 +1,4 @@
-// One test per menu job (1-8 of JOBS.md), played through the scene Setting with the start's typed commands.
+// One test for each thing the menu offers a player, played through the scene Setting with the start's typed commands.
 using System;
 using System.IO;
 using System.Linq;
@@ -33,7 +33,7 @@ public abstract class MenuPlayer : Player
 public class MenuTests : MenuPlayer
 {
     [Fact]
-    public void Job1_SwipeSelectsTheNextSong()
+    public void SwipeSelectsTheNextSong()
     {
         Restart(("Key_BestScore1", 500), ("Key_Stars1", 2));
         Assert.Equal("Twinkle Twinkle Little Star", Text("Canvas/SongName"));
@@ -47,7 +47,7 @@ public class MenuTests : MenuPlayer
     }
 
     [Fact]
-    public void Job2_BackgroundMusicPlaysTheSongsNotesAndStops()
+    public void BackgroundMusicPlaysTheSongsNotesAndStops()
     {
         Run("frames 10", "screen", "click SoundControl BackMusiccontrol", "frames 120");
         string on = Run("screen");
@@ -67,7 +67,7 @@ public class MenuTests : MenuPlayer
     }
 
     [Fact]
-    public void Job3_StaminaIsFullThenComesBackForTheTimeAway()
+    public void StaminaIsFullThenComesBackForTheTimeAway()
     {
         Run("frames 2");
         Assert.Equal("15/15", Text("Canvas/TopBar/Stamina"));
@@ -79,7 +79,7 @@ public class MenuTests : MenuPlayer
     }
 
     [Fact]
-    public void Job4_ShopSellsStaminaForGemsAndUnpaidPacksGiveNothing()
+    public void ShopSellsStaminaForGemsAndUnpaidPacksGiveNothing()
     {
         Restart(("Key_zuanshi", 50));
         Run("click TheTilizuanshi ShowShoping", "frames 5", "click ShopContrpl ShowTiliShoping");
@@ -97,7 +97,7 @@ public class MenuTests : MenuPlayer
     }
 
     [Fact]
-    public void Job5_PlayStartsTheSongUnlessLockedOrOutOfStamina()
+    public void PlayStartsTheSongUnlessLockedOrOutOfStamina()
     {
         Run("frames 2", "drag 800 300 200 300", "click ImageControl GOTOPLay", "frames 20");
         Assert.Equal("Setting", SceneManager.GetActiveScene().name);
@@ -113,7 +113,7 @@ public class MenuTests : MenuPlayer
     }
 
     [Fact]
-    public void Job6_RankingsListTheServersPlayersInOrder()
+    public void RankingsListTheServersPlayersInOrder()
     {
         Run("frames 2", "click RankingList rankinglist", "click RankingControl InstRangking", "frames 120");
         const string item = "Canvas/Rankings/Panels/RankingPanel(Clone)/Scroll View/Viewport/Content/Item_Other(Clone)/";
@@ -143,7 +143,7 @@ public class MenuTests : MenuPlayer
     }
 
     [Fact]
-    public void Job7_MoreGamesShowsTitlesIconsAndOpensTheStorePage()
+    public void MoreGamesShowsTitlesIconsAndOpensTheStorePage()
     {
         Run("frames 10", "click MoreGames SetActive true", "frames 10");
         Assert.Equal("Piano Ball", Text("Canvas/MoreGames/Game1/Text"));
@@ -154,7 +154,7 @@ public class MenuTests : MenuPlayer
     }
 
     [Fact]
-    public void Job8_ExitAsksToLeave()
+    public void ExitAsksToLeave()
     {
         Run("frames 2");
         Assert.Null(Text("Canvas/Exit/Text"));

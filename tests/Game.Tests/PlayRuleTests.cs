@@ -1,4 +1,4 @@
-// The rules that the play jobs rest on: the song's steps and piano notes, score, combos and stars, HP and death, revives.
+// The rules that play rests on: the song's steps and piano notes, score, combos and stars, HP and death, revives.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

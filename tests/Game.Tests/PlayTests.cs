@@ -1,4 +1,4 @@
-// One test per play job (9-15 of JOBS.md), played from the menu into the scene Play 2 with the start's typed commands.
+// One test for each thing the play scene offers a player, played from the menu into the scene Play 2 with the start's typed commands.
 using System;
 using System.IO;
 using System.Linq;
@@ -50,7 +50,7 @@ public class PlayTests : PlayPlayer
     const string Song = "27 29 28 28 57 28 28 28 28 27 28 57 28 28 28 28 28 28 57 28 28 28 28 28 28 57 28 28 28 28 28 108";
 
     [Fact]
-    public void Job9_PlayingASongScoresItAndTheMenuShowsTheBest()
+    public void PlayingASongScoresItAndTheMenuShowsTheBest()
     {
         StartSong(false);
         Assert.Equal("Play 2", Scene);
@@ -80,7 +80,7 @@ public class PlayTests : PlayPlayer
     }
 
     [Fact]
-    public void Job10_PauseResumeRestartAndHome()
+    public void PauseResumeRestartAndHome()
     {
         StartSong();
         Run("frames 60", "click StopGame StopTheGame", "frames 60");
@@ -105,7 +105,7 @@ public class PlayTests : PlayPlayer
     }
 
     [Fact]
-    public void Job11_AtZeroHpGemsOrAVideoReviveElseGameOver()
+    public void AtZeroHpGemsOrAVideoReviveElseGameOver()
     {
         Reopen(("Key_zuanshi", 20), ("Key_OverNum", 9), ("Key_NoAD", 1));
         StartSong();
@@ -131,7 +131,7 @@ public class PlayTests : PlayPlayer
     }
 
     [Fact]
-    public void Job12_TheChosenBallIsKeptAndFramed()
+    public void TheChosenBallIsKeptAndFramed()
     {
         StartSong(false);
         Assert.Equal("Balls", Text("Canvas/BallChoice/ChooseBall/Text"));
@@ -148,7 +148,7 @@ public class PlayTests : PlayPlayer
     }
 
     [Fact]
-    public void Job13_TipsOnTheSecondPlayThroughThreePages()
+    public void TipsOnTheSecondPlayThroughThreePages()
     {
         StartSong(false);
         Assert.False(Shows("Canvas/TipsControl/Tips"));
@@ -172,7 +172,7 @@ public class PlayTests : PlayPlayer
     }
 
     [Fact]
-    public void Job14_RateUsAfterTheFifthGameOver()
+    public void RateUsAfterTheFifthGameOver()
     {
         Reopen(("Key_OverNum", 4), ("Key_zuanshi", 35));
         StartSong();
@@ -196,7 +196,7 @@ public class PlayTests : PlayPlayer
     }
 
     [Fact]
-    public void Job15_TestKeysChangeSpeedTakeHpAndPrintTheAvatar()
+    public void TestKeysChangeSpeedTakeHpAndPrintTheAvatar()
     {
         StartSong();
         Run("key Z", "key Z");
