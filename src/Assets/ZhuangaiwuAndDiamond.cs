@@ -13,7 +13,7 @@ public class ZhuangaiwuAndDiamond : MonoBehaviour
         }
         if (!other.gameObject.CompareTag("Player")) return;
         this.gameObject.GetComponent<Collider>().enabled = false;
-        bool left = PlayerMove._instranc.transform.localPosition.x < 0;
+        bool left = PlayerMove._instance.transform.localPosition.x < 0;
         if (IsDiamond)
         {
             TheScoreHp._instance.CollidrDiamonds++;

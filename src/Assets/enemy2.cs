@@ -82,7 +82,7 @@ public class enemy2 : MonoBehaviour
             TheScoreHp._instance.ComboNum = 0;
             MissControl._instance.Misscontrol();
             TheScoreHp._instance.SubMissvalue();
-            PlayerMove._instranc.PlayerShare();
+            PlayerMove._instance.PlayerShare();
             this.gameObject.SetActive(false);
             Destroy(this.gameObject, 1);
         }

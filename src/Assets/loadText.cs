@@ -63,7 +63,7 @@ public class loadText : MonoBehaviour
             User_ImgeA.sprite = sprite;
             try
             {
-                Fackbooks._Instances.FriendsText.text += "替换缓存的头像：\n";
+                Fackbooks._instance.FriendsText.text += "替换缓存的头像：\n";
             }
             catch
             {

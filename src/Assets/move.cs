@@ -88,7 +88,7 @@ public class move : MonoBehaviour
     void Update()
     {
         GameStop();
-        if (PlayerMove._instranc.IsOverMove)
+        if (PlayerMove._instance.IsOverMove)
         {
             if (this.gameObject.name == "GameObject")
             {
@@ -111,7 +111,7 @@ public class move : MonoBehaviour
 
     void GameStop()
     {
-        if (PlayerMove._instranc.IsBegin)
+        if (PlayerMove._instance.IsBegin)
         {
             a++;
             a1 = 0;
@@ -175,7 +175,7 @@ public class move : MonoBehaviour
         {
             d = 0;
         }
-        if (StopGame._instance.IsStart && PlayerMove._instranc.IsBegin)
+        if (StopGame._instance.IsStart && PlayerMove._instance.IsBegin)
         {
             e++;
             if (e == 1)

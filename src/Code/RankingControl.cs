@@ -387,7 +387,7 @@ public class RankingControl : MonoBehaviour
             GameObject RankPlane = GameObject.Find("RankingPanel(Clone)");
             if (RankPlane != null)
             {
-                if (Fackbooks._Instances.User_FBId != string.Empty || JsonDate._instance.user_id != string.Empty)
+                if (Fackbooks._instance.User_FBId != string.Empty || JsonDate._instance.user_id != string.Empty)
                 {
                     if (MianControl.IsMain)
                     {

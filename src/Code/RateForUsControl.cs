@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class RateForUsControl : MonoBehaviour
 {
-    public static RateForUsControl _inastance;
+    public static RateForUsControl _instance;
     public GameObject[] ShowStar;
     public Image[] ShowStarspr;
     public GameObject OKButton;
@@ -15,7 +15,7 @@ public class RateForUsControl : MonoBehaviour
     public int Starnum = 5;
     void Start()
     {
-        _inastance = this;
+        _instance = this;
         Starnum = 5;
         for (int i = 0; i < ShowStar.Length; i++)
         {

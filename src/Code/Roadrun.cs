@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Roadrun : MonoBehaviour
 {
-    public static Roadrun _instamce;
+    public static Roadrun _instance;
     private Transform m_transform;
     Vector3 a;
     float times;
@@ -14,7 +14,7 @@ public class Roadrun : MonoBehaviour
 	// Use this for initialization
     void Awake()
     {
-        _instamce = this;
+        _instance = this;
     }
 	void Start ()
 	{
@@ -53,7 +53,7 @@ public class Roadrun : MonoBehaviour
 	void Update () {
 	    if (IsrunRoad)
 	    {
-	        if (PlayerMove._instranc.IsBegin)
+	        if (PlayerMove._instance.IsBegin)
 	        {
 	            if (m_transform.localPosition.z <= 40.83f)
 	            {

@@ -14,7 +14,7 @@ public class PlayerMove : MonoBehaviour
     //用来记录玩家基础值的百分比
     public static int Baifenbi = 100;
     private Transform m_transform;
-    public static PlayerMove _instranc;
+    public static PlayerMove _instance;
 
     public GameObject Rotates;
 
@@ -94,7 +94,7 @@ public class PlayerMove : MonoBehaviour
     {
         IsBegin = false;
         IsRoation = false;
-        _instranc = this;
+        _instance = this;
         m_transform = transform;
     }
 

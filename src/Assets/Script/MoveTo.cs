@@ -68,7 +68,7 @@ public class MoveTo : MonoBehaviour
     void Update()
     {
         time += Time.deltaTime;
-        if (PlayerMove._instranc.IsBegin == false&&time<=5)
+        if (PlayerMove._instance.IsBegin == false&&time<=5)
         {
             if (m_transform.localEulerAngles.x >= minangle && m_transform.localEulerAngles.x <= maxangle)
             {

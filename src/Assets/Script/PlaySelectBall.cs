@@ -78,7 +78,7 @@ public class PlaySelectBall : MonoBehaviour
                 b = 0;
             }
         }
-        if (PlayerMove._instranc.IsBegin)
+        if (PlayerMove._instance.IsBegin)
         {
             a++;
             if (a==1)
@@ -96,7 +96,7 @@ public class PlaySelectBall : MonoBehaviour
         SpwanEnemy._instance.BackAudio();
       
         isSelectball = true;
-         PlayerMove._instranc.beginNum = 0;
+         PlayerMove._instance.beginNum = 0;
         SelectBallsObj.SetActive(true);
         SelectBall._instance.k = 0;
 

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class PayAndAdMod : MonoBehaviour
 {
     //单例
-    public static PayAndAdMod _instances;
+    public static PayAndAdMod _instance;
     /// <summary>
     /// 退出按钮的UI
     /// </summary>
@@ -14,7 +14,7 @@ public class PayAndAdMod : MonoBehaviour
 
     void Awake()
     {
-        _instances = this;
+        _instance = this;
     }
     // Use this for initialization
     void Start()

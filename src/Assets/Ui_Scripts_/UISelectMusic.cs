@@ -6,14 +6,14 @@ using UnityEngine.UI;
 
 public class UISelectMusic : MonoBehaviour
 {
-    public static UISelectMusic _instacne;
+    public static UISelectMusic _instance;
     public GameObject[] MusicTex;
     public static bool IsRight;
     public static bool IsLeft=true;
     public int zhangjienandu;
     void Awake()
     {
-        _instacne = this;
+        _instance = this;
     }
 	// Use this for initialization
 	void Start ()

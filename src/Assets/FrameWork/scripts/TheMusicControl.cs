@@ -106,7 +106,7 @@ public class TheMusicControl : MonoBehaviour
         PlayWhatMusic();
 
         yield return new WaitForSeconds(.1f);
-        StartCoroutine(ImageControl._instacne.GOTOPLay());
+        StartCoroutine(ImageControl._instance.GOTOPLay());
         Umeng.GA.FinishLevel("Level Setting");
         Debug.LogError("下一首");
     }
@@ -266,7 +266,7 @@ public class TheMusicControl : MonoBehaviour
             {
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instacne.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies233();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
 
                 UIMainBGControl._instance.ShowTheScnensBG();
@@ -390,7 +390,7 @@ public class TheMusicControl : MonoBehaviour
 
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instacne.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies233();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
 
                 SettingPlayMusic();
@@ -511,11 +511,11 @@ public class TheMusicControl : MonoBehaviour
 
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instacne.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies233();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
 
                 SettingPlayMusic();
-                ImageControl._instacne.showMusicLock();
+                ImageControl._instance.showMusicLock();
                 UIMainBGControl._instance.ShowTheScnensBG();
                 StarNumControl._instance.ShowStars();
 
@@ -630,11 +630,11 @@ public class TheMusicControl : MonoBehaviour
 
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instacne.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies233();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
 
                 SettingPlayMusic();
-                ImageControl._instacne.showMusicLock();
+                ImageControl._instance.showMusicLock();
                 UIMainBGControl._instance.ShowTheScnensBG();
                 StarNumControl._instance.ShowStars();
                 for (int i = 0; i < Musicmames.Length; i++)
@@ -748,7 +748,7 @@ public class TheMusicControl : MonoBehaviour
 
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instacne.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies233();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
                 UIMainBGControl._instance.ShowTheScnensBG();
                 StarNumControl._instance.ShowStars();
@@ -863,7 +863,7 @@ public class TheMusicControl : MonoBehaviour
 
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instacne.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies233();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
                 UIMainBGControl._instance.ShowTheScnensBG();
                 StarNumControl._instance.ShowStars();
@@ -1482,7 +1482,7 @@ public class TheMusicControl : MonoBehaviour
         Str = Str.Replace("_0", string.Empty);
         Str = Str.Replace("_1", string.Empty);
         int num = PlayerPrefs.GetInt("Key_TheMusicID");
-        ImageControl._instacne.IsShowNameAndScore(num);
+        ImageControl._instance.IsShowNameAndScore(num);
     }
 
     public void  SettingPlayMusic()

@@ -4,11 +4,11 @@ using UnityEngine;
 /// </summary>
 public class ChangeMatTxe : MonoBehaviour
 {
-    public static ChangeMatTxe _inatance;
+    public static ChangeMatTxe _instance;
     public GameObject BoomEffect;
     void Awake()
     {
-        _inatance = this;
+        _instance = this;
     }
     public void BallBoom()
     {

@@ -194,7 +194,7 @@ public class TheScoreHp : MonoBehaviour
     private void Effeus()
     {
         MoveTo._instance.ControlMove();
-        PlayerMove._instranc.IsOverMove = true;
+        PlayerMove._instance.IsOverMove = true;
     }
 
     public void GameOvers()
@@ -238,9 +238,9 @@ public class TheScoreHp : MonoBehaviour
         SpwanEnemy._instance.DeathAudio();
         HPtext.SetActive(false);
         Resurrectiontimes++;
-        PlayerMove._instranc.IsBegin = false;
+        PlayerMove._instance.IsBegin = false;
         IsDeath = true;
-        ChangeMatTxe._inatance.BallBoom();
+        ChangeMatTxe._instance.BallBoom();
         StopThePlayerAndenemy();
         IsGameOver = true;
         IsDeathToRes = true;
@@ -314,11 +314,11 @@ public class TheScoreHp : MonoBehaviour
         SpwanEnemy._instance.EnemySpeeds = 2f;
         IsDeath = false;
         Players.SetActive(true);
-        PlayerMove._instranc.IsRoation = false;
-        PlayerMove._instranc.Playereffects.SetActive(false);
-        PlayerMove._instranc.ShowTotoStart();
+        PlayerMove._instance.IsRoation = false;
+        PlayerMove._instance.Playereffects.SetActive(false);
+        PlayerMove._instance.ShowTotoStart();
         BGControl._instance.StoptheMoveshan();
-        PlayerMove._instranc.IsBegin = false;
+        PlayerMove._instance.IsBegin = false;
         IsDeathToRes = false;
         if (PlayingMusicPlay._instance.speedType == SpeedType.speed10)
         {
@@ -565,7 +565,7 @@ public class TheScoreHp : MonoBehaviour
 
     public void GotoHttp()
     {
-        if (RateForUsControl._inastance.Starnum >= 4)
+        if (RateForUsControl._instance.Starnum >= 4)
         {
             HideResUs();
             Application_link("YOUR_APP_PACKAGE_ID", "com.android.vending");

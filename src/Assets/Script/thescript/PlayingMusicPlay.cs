@@ -118,7 +118,7 @@ public class PlayingMusicPlay : MonoBehaviour
         }
         else
         {
-            if (PlayerMove._instranc.IsBegin && PlayMusic)
+            if (PlayerMove._instance.IsBegin && PlayMusic)
             {
                 PlayMusic = false;
                 StartCoroutine(SwpanEnemy());

@@ -79,9 +79,9 @@ public class StopGame : MonoBehaviour
         SpwanEnemy._instance.BackAudio();
         if (timesdsd == 3)
         {
-            PlayerMove._instranc.Isstop = true;
+            PlayerMove._instance.Isstop = true;
             IstheStopGame = true;
-            if (!PlayerMove._instranc.IsBegin)
+            if (!PlayerMove._instance.IsBegin)
             {
                 gameStag = 0;
             }
@@ -101,9 +101,9 @@ public class StopGame : MonoBehaviour
     {
         if (timesha == 1)
         {
-            PlayerMove._instranc.IsRoation = false;
-            PlayerMove._instranc.Playereffects.SetActive(false);
-            PlayerMove._instranc.IsBegin = false;
+            PlayerMove._instance.IsRoation = false;
+            PlayerMove._instance.Playereffects.SetActive(false);
+            PlayerMove._instance.IsBegin = false;
             timesha = 0;
             IsStart = false;
             for (int j = 0; j < StopButtons.Length; j++)
@@ -154,11 +154,11 @@ public class StopGame : MonoBehaviour
         }
         yield return new WaitForSeconds(0.1f);
 
-        if (PlayerMove._instranc.gameObject.transform.localPosition.x != 0)//判断如果在局中
+        if (PlayerMove._instance.gameObject.transform.localPosition.x != 0)//判断如果在局中
         {
-            PlayerMove._instranc.IsBegin = true;
-            PlayerMove._instranc.IsRoation = true;
-            PlayerMove._instranc.Playereffects.SetActive(true);
+            PlayerMove._instance.IsBegin = true;
+            PlayerMove._instance.IsRoation = true;
+            PlayerMove._instance.Playereffects.SetActive(true);
             IstheStopGame = false;
             IsStart = true;
             PlayingMusicPlay._instance.XHJSPlayMusics();
@@ -185,14 +185,14 @@ public class StopGame : MonoBehaviour
             timesas = 0;
             if (gameStag == 0)
             {
-                PlayerMove._instranc.beginNum = 0;
+                PlayerMove._instance.beginNum = 0;
                 if (TopToStart != null)
                 {
                     TopToStart.SetActive(true);
                 }
             }
             StartCoroutine(LeaveStop());
-            PlayerMove._instranc.Isstop = false;
+            PlayerMove._instance.Isstop = false;
         }
     }
     public void ResetGame()

@@ -68,7 +68,7 @@ public class Dragscreen : MonoBehaviour
 							if (ImageControl.IsRight == true)
 							{
 								ImageControl.IsLeft = true;
-								ImageControl._instacne.GOtoRight();
+								ImageControl._instance.GOtoRight();
 							}
 							currentVector = slideVector.left;
 
@@ -85,7 +85,7 @@ public class Dragscreen : MonoBehaviour
 						if (ImageControl.IsLeft == true)
 						{
 							ImageControl.IsRight = true;
-							ImageControl._instacne.GOtoLeft();
+							ImageControl._instance.GOtoLeft();
 
 						}
 						currentVector = slideVector.right;

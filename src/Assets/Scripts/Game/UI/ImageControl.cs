@@ -7,7 +7,7 @@ using UnityEngine.UI;
 // The five song cards of the menu (Music1..Music5): a swipe moves them one slot, past the fifth card to the next chapter.
 public class ImageControl : MonoBehaviour
 {
-    public static ImageControl _instacne;
+    public static ImageControl _instance;
     public static bool IsRight, IsLeft;
     public static int musicId;
     public GameObject[] Images;
@@ -18,7 +18,7 @@ public class ImageControl : MonoBehaviour
 
     void Awake()
     {
-        _instacne = this;
+        _instance = this;
     }
 
     void Start()
@@ -72,9 +72,9 @@ public class ImageControl : MonoBehaviour
     void ToChapter(int c, int card)
     {
         SelectMusicLeftAndRight.zhangjies = (Zhangjie)c;
-        if (UISelectMusic._instacne != null)
+        if (UISelectMusic._instance != null)
         {
-            GameObject[] tex = UISelectMusic._instacne.MusicTex;
+            GameObject[] tex = UISelectMusic._instance.MusicTex;
             for (int i = 0; i < tex.Length; i++)
             {
                 Transform t = tex[i].transform;
