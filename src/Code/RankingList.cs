@@ -5,7 +5,7 @@ public class RankingList : MonoBehaviour
 
     public void rankinglist()
     {
-        Josnjiexis._instance.SelectVideo();
+        Josnjiexis._instance.PlayClickSound();
         GetandPostHttps._instance.GetMusicRank();
         Rankingobj.SetActive(true);
     }
@@ -13,7 +13,7 @@ public class RankingList : MonoBehaviour
     public void ShowAllScoreRanking()
     {
         PlayerPrefs.SetInt("Key_ShowAllRank", 1);
-        Josnjiexis._instance.SelectVideo();
+        Josnjiexis._instance.PlayClickSound();
         GetandPostHttps._instance.GetAllImplementationNotes(JsonDate._instance.user_id, "0", "10", "0");
         Rankingobj.SetActive(true);
         RankingControl._instance.InstRangking();

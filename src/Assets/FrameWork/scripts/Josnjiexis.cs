@@ -16,7 +16,7 @@ public class Josnjiexis : MonoBehaviour
         _instance = this;
     }
 
-    public void SelectVideo()
+    public void PlayClickSound()
     {
         if (PlayerPrefs.GetInt("Key_Sound") == 1) audios.PlayOneShot(ClickClip);
     }

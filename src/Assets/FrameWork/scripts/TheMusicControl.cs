@@ -190,7 +190,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
 
                     StartCoroutine(Josnjiexis._instance.Switchsong());
@@ -205,7 +205,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -220,7 +220,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -234,7 +234,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -248,7 +248,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -266,7 +266,7 @@ public class TheMusicControl : MonoBehaviour
             {
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instance.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
 
                 UIMainBGControl._instance.ShowTheScnensBG();
@@ -311,7 +311,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -326,7 +326,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -341,7 +341,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -356,7 +356,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -371,7 +371,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -390,7 +390,7 @@ public class TheMusicControl : MonoBehaviour
 
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instance.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
 
                 SettingPlayMusic();
@@ -441,7 +441,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -456,7 +456,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -471,7 +471,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -486,7 +486,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -501,7 +501,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -511,7 +511,7 @@ public class TheMusicControl : MonoBehaviour
 
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instance.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
 
                 SettingPlayMusic();
@@ -552,7 +552,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -567,7 +567,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -582,7 +582,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -597,7 +597,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -612,7 +612,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -630,7 +630,7 @@ public class TheMusicControl : MonoBehaviour
 
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instance.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
 
                 SettingPlayMusic();
@@ -670,7 +670,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -685,7 +685,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -700,7 +700,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -715,7 +715,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -730,7 +730,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -748,13 +748,13 @@ public class TheMusicControl : MonoBehaviour
 
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instance.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
                 UIMainBGControl._instance.ShowTheScnensBG();
                 StarNumControl._instance.ShowStars();
                 for (int i = 0; i < Musicmames.Length; i++)
                 {
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     Musicmames[i].text = Misicname[i + 20];
                     musicauthorname[i].text = musicZuozhe[i + 20];
                 }
@@ -784,7 +784,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -799,7 +799,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -814,7 +814,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -829,7 +829,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -844,7 +844,7 @@ public class TheMusicControl : MonoBehaviour
                     PlayWhatMusic();
 
                     GetRanking._instance.ShowNoteBeastScore(ImageControl.musicId);
-                    Josnjiexis._instance.SelectVideo();
+                    Josnjiexis._instance.PlayClickSound();
                     SettingPlayMusic();
                     StartCoroutine(Josnjiexis._instance.Switchsong());
                 }
@@ -863,7 +863,7 @@ public class TheMusicControl : MonoBehaviour
 
                 PlayerPrefs.SetInt("Key_TheMusicImagesaaaaa", 0);
 
-                ImageControl._instance.GotoZhangjies233();
+                ImageControl._instance.GotoZhangjies();
                 StartCoroutine(Josnjiexis._instance.Switchsong());
                 UIMainBGControl._instance.ShowTheScnensBG();
                 StarNumControl._instance.ShowStars();

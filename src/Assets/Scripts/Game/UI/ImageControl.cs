@@ -86,7 +86,7 @@ public class ImageControl : MonoBehaviour
     }
 
     // On entering a chapter: its first song in the middle (at the scene start the kept song; its last song when a swipe went back into it).
-    public void GotoZhangjies233()
+    public void GotoZhangjies()
     {
         Place(enter < 0 ? (int)ImagesEmum._instance.theImages : enter);
         enter = 0;
@@ -110,7 +110,7 @@ public class ImageControl : MonoBehaviour
 
     public IEnumerator GOTOPLay()
     {
-        Josnjiexis._instance.SelectVideo();
+        Josnjiexis._instance.PlayClickSound();
         if (Locked(musicId)) yield break;
         if (PlayerPrefs.GetInt("Key_tili") <= 0)
         {

@@ -17,7 +17,7 @@ public class TheobjTag : MonoBehaviour {
         for (int i = 0; i <13; i++)
 		{
 			if (this.gameObject.tag =="Ball"+(i+1)) {
-                 Josnjiexis._instance.SelectVideo();
+                 Josnjiexis._instance.PlayClickSound();
 				TheBallNum=i;
 				PlayerPrefs.SetInt ("Key_TheBallNum", TheBallNum);
 				SelectBall._instance.SelectKuangControl ();

@@ -112,7 +112,7 @@ public class ShopingControl : MonoBehaviour
     }
     public void Payshoping()
     {
-        Josnjiexis._instance.SelectVideo();
+        Josnjiexis._instance.PlayClickSound();
         Debug.Log("购买商品");
     }
     public void Pay50DiamondTili()

@@ -21,10 +21,10 @@ public class SoundControl : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        SoundContekdsd();
+        ShowSoundSettings();
 
     }
-    public void SoundContekdsd()
+    public void ShowSoundSettings()
     {
         langeuagenum = PlayerPrefs.GetInt("Key_Language");
         PlayerPrefs.SetInt("Key_Sound", PlayerPrefs.GetInt("Key_Sound", SoundValue));
@@ -95,7 +95,7 @@ public class SoundControl : MonoBehaviour
     }
     void PlaySound()
     {
-        Josnjiexis._instance.SelectVideo();
+        Josnjiexis._instance.PlayClickSound();
         audios.volume = 1;
         SoundValue = 1;
         PlayerPrefs.SetInt("Key_Sound", SoundValue);
@@ -110,12 +110,12 @@ public class SoundControl : MonoBehaviour
         }
         imageColor[0].color = new Color(255, 255, 255, 1f);
 
-        SoundContekdsd();
+        ShowSoundSettings();
     }
     void StopSound()
     {
         audios.volume = 0;
-        Josnjiexis._instance.SelectVideo();
+        Josnjiexis._instance.PlayClickSound();
         SoundValue = 0;
         PlayerPrefs.SetInt("Key_Sound", SoundValue);
         langeuagenum = PlayerPrefs.GetInt("Key_Language");
@@ -129,7 +129,7 @@ public class SoundControl : MonoBehaviour
         }
         imageColor[0].color = new Color(255, 255, 255, 0.75f);
 
-        SoundContekdsd();
+        ShowSoundSettings();
     }
     public void BackMusiccontrol()
     {
@@ -149,7 +149,7 @@ public class SoundControl : MonoBehaviour
     }
     void PlayBackGOundMusic()
     {
-        Josnjiexis._instance.SelectVideo();
+        Josnjiexis._instance.PlayClickSound();
         PlayerPrefs.SetInt("Key_IsPlay", 1);
 
 
@@ -166,7 +166,7 @@ public class SoundControl : MonoBehaviour
         }
         imageColor[1].color = new Color(255, 255, 255, 1f);
 
-        SoundContekdsd();
+        ShowSoundSettings();
 
 
     }
@@ -175,7 +175,7 @@ public class SoundControl : MonoBehaviour
     }
     void StopBackGOundMusic()
     {
-        Josnjiexis._instance.SelectVideo();
+        Josnjiexis._instance.PlayClickSound();
         Josnjiexis._instance.NextMusic = true;
         PlayerPrefs.SetInt("Key_IsPlay", 0);
         Invoke("ResetMusics2", 0.11f);
@@ -190,7 +190,7 @@ public class SoundControl : MonoBehaviour
         }
         imageColor[1].color = new Color(255, 255, 255, 0.75f);
 
-        SoundContekdsd();
+        ShowSoundSettings();
     }
     void ResetMusics2()
     {
