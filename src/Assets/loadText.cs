@@ -18,13 +18,13 @@ public class loadText : MonoBehaviour
     {
         _instance = this;
     }
-    float a;
+    float loadTimer;
     private void Update()
     {
-        a += Time.deltaTime;
-        if(a>=3)
+        loadTimer += Time.deltaTime;
+        if(loadTimer>=3)
         {
-            a = -9999;
+            loadTimer = -9999;
             LoadByIO();
         }
         if (Input.GetKeyDown(KeyCode.Q))

@@ -361,11 +361,11 @@ public class RankingControl : MonoBehaviour
 
         for (int i = 0; i < 3; i++)
         {
-            GameObject hhh = GameObject.Find("RankingPanel(Clone)");
+            GameObject panel = GameObject.Find("RankingPanel(Clone)");
 
-            if (hhh != null)
+            if (panel != null)
             {
-                Destroy(hhh);
+                Destroy(panel);
             }
         }
     }

@@ -14,9 +14,9 @@ public class MoreGameControl : MonoBehaviour {
     private string mTitle;
     private string mIcon_ImagePath;
 
-    private readonly string Ur1 = "http://gifts.example/gamegiftpng.xml";
+    private readonly string Url1 = "http://gifts.example/gamegiftpng.xml";
    
-    readonly string Ur2="http://gifts.example/gamegiftpng.xml";
+    readonly string Url2="http://gifts.example/gamegiftpng.xml";
 
     //第一个数据，是安卓
     public readonly System.Collections.Generic.List<int> MoreGame_AndroidID=new System.Collections.Generic.List<int>();
@@ -51,11 +51,11 @@ public class MoreGameControl : MonoBehaviour {
     IEnumerator Start()
     {
         _instance = this;
-        this.www = new WWW(this.Ur1);
+        this.www = new WWW(this.Url1);
         yield return this.www;
         if (!string.IsNullOrEmpty(this.www.error))
         {
-            this.www = new WWW(this.Ur2);
+            this.www = new WWW(this.Url2);
             yield return www;
             if (!string.IsNullOrEmpty(this.www.error))
             {

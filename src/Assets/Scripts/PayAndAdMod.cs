@@ -22,13 +22,13 @@ public class PayAndAdMod : MonoBehaviour
 
         Application.runInBackground = true;
         PlayerPrefs.SetInt("foxzi", 0);
-        int a = PlayerPrefs.GetInt("foxzi");
+        int foxzi = PlayerPrefs.GetInt("foxzi");
         try
         {
-            if (a!=0)
+            if (foxzi!=0)
             {
-                 a++;
-               PlayerPrefs.SetInt("foxzi",a);
+                 foxzi++;
+               PlayerPrefs.SetInt("foxzi",foxzi);
             }
         }
         catch

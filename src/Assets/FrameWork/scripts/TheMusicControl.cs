@@ -276,13 +276,13 @@ public class TheMusicControl : MonoBehaviour
                 for (int i = 0; i < Musicmames.Length; i++)
                 {
                    
-                    string bbb = Misicname[i];
-                    if (bbb == "We Wish You A Merry Christmas " || bbb == "We_Wish_You_A_Merry_Christmas")
+                    string songName = Misicname[i];
+                    if (songName == "We Wish You A Merry Christmas " || songName == "We_Wish_You_A_Merry_Christmas")
                     {
-                        bbb = "Wish You A Merry Christmas";
+                        songName = "Wish You A Merry Christmas";
                     }
 
-                    Musicmames[i].text = bbb;
+                    Musicmames[i].text = songName;
                     musicauthorname[i].text = musicZuozhe[i];
                 }
                 for (int k = 0; k < zhangjieSizes.Length; k++)

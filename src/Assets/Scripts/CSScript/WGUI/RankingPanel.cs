@@ -46,8 +46,8 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
 
     public Sprite[] Cowers;
     private GameObject Loadingas;
-    private string ac;
-    private string bc;
+    private string fbId;
+    private string fbName;
     [HideInInspector]
     private Image ScrollViewA;
     public GameObject NotnetWork;
@@ -87,7 +87,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
     private Vector3 item_Distance;
 
     private int Ranking_Number;
-    private int num;
+    private int rankCount;
     // 开始生成次数判断
     private int onec;
     private bool IsCreateditem = true;
@@ -96,24 +96,24 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
     private float timea;
     private float timeb;
 
-    private int g;
+    private int noNetworkCount;
     private int hh;
     private int hhh;
     private int cc;
     private int dd;
     private int ee;
     private int ff;
-    private int hhj;
-    private int hhf;
-    private int gf;
-    private float tia;
+    private int noItemFrames;
+    private int loadingacsCount;
+    private int loginPromptCount;
+    private float loadingTimer;
     private readonly string Eamp_user_str = "asfwegdfgerwfasdfweg";
-    private float Itma;
-    private int ah;
+    private float loadingacsTimer;
+    private int myRowNoNetworkCount;
     private bool IsConturil;
     private int conut;
     private string Eamp_user_Grade;
-    private int ag;
+    private int itemNoNetworkCount;
 
     #region MonoBehaviour Methods
 
@@ -184,8 +184,8 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
             }
         }
 
-        ac = PlayerPrefs.GetString("Key_UserFbId");
-        bc = PlayerPrefs.GetString("Key_UserFbname");
+        fbId = PlayerPrefs.GetString("Key_UserFbId");
+        fbName = PlayerPrefs.GetString("Key_UserFbname");
         timea = 0;
         try
         {
@@ -337,17 +337,17 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
         if (SceneManager.GetActiveScene().name == "Play"
             || SceneManager.GetActiveScene().name == "Play 2")
         {
-            num = GetandPostHttps.RankRank.Count;
+            rankCount = GetandPostHttps.RankRank.Count;
         }
         else
         {
             if ((RankingControl._instance.ranktype == RankType.NoteFriendsRanks || RankingControl._instance.ranktype == RankType.none || RankingControl._instance.ranktype == RankType.NoteWorldRanks))
             {
-                num = GetandPostHttps.RankRank.Count;
+                rankCount = GetandPostHttps.RankRank.Count;
             }
             else if (RankingControl._instance.ranktype == RankType.AllFriendsRanks || RankingControl._instance.ranktype == RankType.AllWorldRanks)
             {
-                num = GetandPostHttps.AllRankRank.Count;
+                rankCount = GetandPostHttps.AllRankRank.Count;
             }
         }
         timea += Time.deltaTime;
@@ -387,7 +387,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
                 {
                     try
                     {
-                        hhj++;
+                        noItemFrames++;
                     }
                     catch
                     {
@@ -439,8 +439,8 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
                 {
                     try
                     {
-                        hhf++;
-                        if (hhf == 1)
+                        loadingacsCount++;
+                        if (loadingacsCount == 1)
                         {
                             UIGameOver._instance.Loadingacs.SetActive(true);
                         }
@@ -495,10 +495,10 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
         {
             if (SwpanCount >= 6)
             {
-                Itma += Time.deltaTime;
-                if (Itma >= 2f)
+                loadingacsTimer += Time.deltaTime;
+                if (loadingacsTimer >= 2f)
                 {
-                    Itma = 0;
+                    loadingacsTimer = 0;
                     UIGameOver._instance.Loadingacs.SetActive(false);
                 }
             }
@@ -512,12 +512,12 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
         {
             timea = 5f;
         }
-        if (timea == 5f && num == 0)
+        if (timea == 5f && rankCount == 0)
         {
 
             timea = -9999f;
-            g++;
-            if (g == 1)
+            noNetworkCount++;
+            if (noNetworkCount == 1)
             {
                 if (SceneManager.GetActiveScene().name == "Play" ||
                     SceneManager.GetActiveScene().name == "Play 2")
@@ -582,7 +582,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
         if (SceneManager.GetActiveScene().name == "Play" ||
             SceneManager.GetActiveScene().name == "Play 2")
         {
-            if (num == 0)
+            if (rankCount == 0)
             {
                 try
                 {
@@ -609,9 +609,9 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
 
                 }
             }
-            else if (num != 0)
+            else if (rankCount != 0)
             {
-                if (ac != string.Empty || JsonDate._instance.user_id != string.Empty)
+                if (fbId != string.Empty || JsonDate._instance.user_id != string.Empty)
                 {
                     try
                     {
@@ -722,30 +722,30 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
             if (GetandPostHttps._instance.IsLogin == false && SwpanCount != 0 && User_FBId == string.Empty
             || User_FBId == string.Empty && SwpanCount != 0)
             {
-                gf++;
-                if (gf == 1)
+                loginPromptCount++;
+                if (loginPromptCount == 1)
                 {
                     LoginFacebooks.SetActive(true);
                 }
             }
-            if (num == 0 || JsonDate._instance.user_id == string.Empty)
+            if (rankCount == 0 || JsonDate._instance.user_id == string.Empty)
             {
                 RankingControl._instance.OtherItems.SetActive(false);
                 transform.localPosition = new Vector3(transform.localPosition.x, 650, transform.localPosition.z);
             }
             else
             {
-                tia += Time.deltaTime;
-                if (tia >= 2f)
+                loadingTimer += Time.deltaTime;
+                if (loadingTimer >= 2f)
                 {
                     if (SwpanCount > 3)
                     {
                         RankingControl._instance.Loadingas.SetActive(false);
                     }
-                    tia = -9999f;
+                    loadingTimer = -9999f;
                 }
 
-                if (ac != string.Empty || JsonDate._instance.user_id != string.Empty)
+                if (fbId != string.Empty || JsonDate._instance.user_id != string.Empty)
                 {
                     if (SwpanCount > 3)
                     {
@@ -806,9 +806,9 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
         }
 
         int Ranking_Number;
-        if (num <= 10)
+        if (rankCount <= 10)
         {
-            Ranking_Number = num;
+            Ranking_Number = rankCount;
         }
         else
         {
@@ -820,7 +820,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
 
         try
         {
-            StartCoroutine(ShowMyRankingA(num));
+            StartCoroutine(ShowMyRankingA(rankCount));
         }
         catch
         {
@@ -828,7 +828,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
         }
         for (int i = 0; i < Ranking_Number; i++)
         {
-            if (i != num - 1)
+            if (i != rankCount - 1)
             {
                 onec++;
                 SwpanCount++;
@@ -1039,8 +1039,8 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
                 Debug.LogError("赋值3");
                 if (ranknum == string.Empty && avatar == string.Empty && names == string.Empty)
                 {
-                    ah++;
-                    if (ah == 1)
+                    myRowNoNetworkCount++;
+                    if (myRowNoNetworkCount == 1)
                     {
                         try
                         {
@@ -1307,8 +1307,8 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
 
                 if (ranknum == string.Empty && avatar == string.Empty && names == string.Empty)
                 {
-                    ah++;
-                    if (ah == 1)
+                    myRowNoNetworkCount++;
+                    if (myRowNoNetworkCount == 1)
                     {
                         try
                         {
@@ -1465,7 +1465,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
                 {
 
                 }
-                num = GetandPostHttps.RankRank.Count;
+                rankCount = GetandPostHttps.RankRank.Count;
             }
             else if (RankingControl._instance.ranktype == RankType.AllWorldRanks)
             {
@@ -1484,7 +1484,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
                 {
 
                 }
-                num = GetandPostHttps.AllRankRank.Count;
+                rankCount = GetandPostHttps.AllRankRank.Count;
             }
         }
         catch
@@ -1511,7 +1511,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
             for (int i = 0; i < 10; i++)
             {
 
-                if (SwpanCount < num - 1)
+                if (SwpanCount < rankCount - 1)
                 {
                     onec++;
                     SwpanCount++;
@@ -1585,8 +1585,8 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
         
         if (ranknum == string.Empty && avatar == string.Empty && names == string.Empty)
         {
-            ag++;
-            if (ag == 1)
+            itemNoNetworkCount++;
+            if (itemNoNetworkCount == 1)
             {
                 try
                 {
@@ -1653,13 +1653,13 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
                 //初始化图片到内存  
                 Texture2D texture2d = www.texture;
                 Sprite sprites = Sprite.Create(texture2d, new Rect(0, 0, texture2d.width, texture2d.height), new Vector2(0, 0));
-                GameObject Imgaes = User.transform.Find("Mask").gameObject;
-                Imgaes.transform.Find("User_Imge").GetComponent<Image>().sprite = sprites;
+                GameObject mask = User.transform.Find("Mask").gameObject;
+                mask.transform.Find("User_Imge").GetComponent<Image>().sprite = sprites;
             }
             else
             {
-                GameObject Imgaesss = User.transform.Find("Mask").gameObject;
-                Imgaesss.transform.Find("User_Imge").GetComponent<Image>().sprite = DefaultAvator;
+                GameObject mask = User.transform.Find("Mask").gameObject;
+                mask.transform.Find("User_Imge").GetComponent<Image>().sprite = DefaultAvator;
             }
         }
     }

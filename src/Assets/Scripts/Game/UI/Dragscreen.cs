@@ -53,10 +53,10 @@ public class Dragscreen : MonoBehaviour
 					if(timer>offsetTime){
 						touchSecond=Event.current.mousePosition;
 						Vector2 fPos = touchFirst - touchSecond;
-						float num = fPos.x;
-						float num2 = fPos.y;	
+						float dx = fPos.x;
+						float dy = fPos.y;	
 
-						if (num2 + SlidingDistance < num && num2 > -num - SlidingDistance)
+						if (dy + SlidingDistance < dx && dy > -dx - SlidingDistance)
 						{
 
 						
@@ -73,7 +73,7 @@ public class Dragscreen : MonoBehaviour
 							currentVector = slideVector.left;
 
 					}
-					else if (num2 > num + SlidingDistance && num2 < (-num - SlidingDistance))
+					else if (dy > dx + SlidingDistance && dy < (-dx - SlidingDistance))
 					{
 
 						if (currentVector == slideVector.right)
@@ -89,7 +89,7 @@ public class Dragscreen : MonoBehaviour
 
 						}
 						currentVector = slideVector.right;
-					}	else if (num2 > num + SlidingDistance && num2 - SlidingDistance > (-num))
+					}	else if (dy > dx + SlidingDistance && dy - SlidingDistance > (-dx))
 						{
 
 							if (currentVector == slideVector.up)
@@ -99,7 +99,7 @@ public class Dragscreen : MonoBehaviour
 							}
 							currentVector = slideVector.up;
 						}
-						else if (num2 + SlidingDistance < num && num2 < (-num - SlidingDistance))
+						else if (dy + SlidingDistance < dx && dy < (-dx - SlidingDistance))
 						{
 
 							if (currentVector == slideVector.down)
@@ -137,9 +137,9 @@ public class Dragscreen : MonoBehaviour
 						if(timer>offsetTime){
 							touchSecond=Event.current.mousePosition;
 							Vector2 fPos = touchFirst - touchSecond;
-							float num = fPos.x;
-							float num2 = fPos.y;	
-							if (num2 + SlidingDistance < num && num2 > -num-SlidingDistance){
+							float dx = fPos.x;
+							float dy = fPos.y;	
+							if (dy + SlidingDistance < dx && dy > -dx-SlidingDistance){
 
 
 								if (currentVector == slideVector.left1)
@@ -153,7 +153,7 @@ public class Dragscreen : MonoBehaviour
 								}
 								currentVector = slideVector.left1;
 
-							}else  if (num2 > num + SlidingDistance && num2 < (-num-SlidingDistance)){
+							}else  if (dy > dx + SlidingDistance && dy < (-dx-SlidingDistance)){
 
 
 								if (currentVector == slideVector.right1)
@@ -198,9 +198,9 @@ public class Dragscreen : MonoBehaviour
 				if(timer>0.01f){
 					touchSecond=Event.current.mousePosition;
 					Vector2 fPos = touchFirst - touchSecond;
-					float num = fPos.x;
-					float num2 = fPos.y;	
-					if (num2 > num + SlidingDistance && num2 - SlidingDistance > (-num))
+					float dx = fPos.x;
+					float dy = fPos.y;	
+					if (dy > dx + SlidingDistance && dy - SlidingDistance > (-dx))
 					{
 
 						if (currentVector == slideVector.up)
@@ -210,7 +210,7 @@ public class Dragscreen : MonoBehaviour
 						}
 						currentVector = slideVector.up;
 					}
-					else if (num2 + SlidingDistance < num && num2 < (-num - SlidingDistance))
+					else if (dy + SlidingDistance < dx && dy < (-dx - SlidingDistance))
 					{
 
 						if (currentVector == slideVector.down)

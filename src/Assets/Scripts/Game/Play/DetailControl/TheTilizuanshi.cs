@@ -23,7 +23,7 @@ public class TheTilizuanshi : MonoBehaviour
 	public GameObject Lessages;
 
 	int secones;
-	float aaaaaaa;
+	float refreshTimer;
 	int aaaa;
 	int bbbb;
 
@@ -155,10 +155,10 @@ public class TheTilizuanshi : MonoBehaviour
 
 	void Update ()
 	{
-		aaaaaaa += Time.deltaTime;
-		if (aaaaaaa >= 1) {
+		refreshTimer += Time.deltaTime;
+		if (refreshTimer >= 1) {
            
-			aaaaaaa = 0;
+			refreshTimer = 0;
 			Offlinephysical ();
 		}
 

@@ -80,11 +80,11 @@ public class ShowMoreGame : MonoBehaviour {
         AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
         intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_VIEW"));
         AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-        AndroidJavaObject uriObject2 = uriClass.CallStatic<AndroidJavaObject>("parse", "market://details?id=" + appPkg);//应用的包名
-        intentObject.Call<AndroidJavaObject>("setData", uriObject2);
+        AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "market://details?id=" + appPkg);//应用的包名
+        intentObject.Call<AndroidJavaObject>("setData", uriObject);
         intentObject.Call<AndroidJavaObject>("setPackage", marketPkg);////打开应用对应的应用市场--包名
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         currentActivity.Call("startActivity", intentObject);
     }
     /// <summary>
