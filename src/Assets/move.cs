@@ -17,16 +17,16 @@ public class move : MonoBehaviour
     public bool IsStop;
     [HideInInspector]
     public bool IsSpwan;
-    private int a;
+    private int beginFrames;
     private int a1;
-    private int b;
+    private int gameOverFrames;
     private int b1;
-    private int c;
-    private int d;
+    private int resPlayerFrames;
+    private int stopFrames;
     private int di;
-    private int e;
-    private int f;
-    private int y;
+    private int startFrames;
+    private int deathFrames;
+    private int toOverFrames;
     public Tween tween;
     public Tween tween1;
     private void Awake()
@@ -38,12 +38,12 @@ public class move : MonoBehaviour
     /// </summary>
     void Start()
     {
-        int aaa = PlayerPrefs.GetInt("Key_TheMusicID");
-        if (aaa == 4 || aaa == 10 || aaa == 12 || aaa == 18 || aaa == 23 || aaa == 25)
+        int musicId = PlayerPrefs.GetInt("Key_TheMusicID");
+        if (musicId == 4 || musicId == 10 || musicId == 12 || musicId == 18 || musicId == 23 || musicId == 25)
         {
             PlayingMusicPlay._instance.speedType = SpeedType.speed15;
         }
-        else if (aaa == 2 || aaa == 5 || aaa == 7 || aaa == 11 || aaa == 14 || aaa == 17 || aaa == 21 || aaa == 24 || aaa == 26 || aaa == 27 || aaa == 28)
+        else if (musicId == 2 || musicId == 5 || musicId == 7 || musicId == 11 || musicId == 14 || musicId == 17 || musicId == 21 || musicId == 24 || musicId == 26 || musicId == 27 || musicId == 28)
         {
             PlayingMusicPlay._instance.speedType = SpeedType.speed12;
         }
@@ -113,9 +113,9 @@ public class move : MonoBehaviour
     {
         if (PlayerMove._instance.IsBegin)
         {
-            a++;
+            beginFrames++;
             a1 = 0;
-            if (a == 1)
+            if (beginFrames == 1)
             {
                 tween.Play();
                 tween1.Play();
@@ -123,13 +123,13 @@ public class move : MonoBehaviour
         }
         else
         {
-            a = 0;
+            beginFrames = 0;
         }
         if (TheScoreHp._instance.IsGameOver)
         {
-            b++;
+            gameOverFrames++;
             b1 = 0;
-            if (b == 1)
+            if (gameOverFrames == 1)
             {
                 tween.Pause();
                 tween1.Pause();
@@ -137,13 +137,13 @@ public class move : MonoBehaviour
         }
         else
         {
-            b = 0;
+            gameOverFrames = 0;
         }
 
         if (TheScoreHp._instance.IsToOvers)
         {
-            y++;
-            if (y == 1)
+            toOverFrames++;
+            if (toOverFrames == 1)
             {
                 tween.Pause();
                 tween1.Pause();
@@ -151,12 +151,12 @@ public class move : MonoBehaviour
         }
         else
         {
-            y = 0;
+            toOverFrames = 0;
         }
         if (TheScoreHp._instance.IsResPlayer)
         {
-            c++;
-            if (c == 1)
+            resPlayerFrames++;
+            if (resPlayerFrames == 1)
             {
                 tween.Pause();
                 tween1.Pause();
@@ -164,8 +164,8 @@ public class move : MonoBehaviour
         }
         if (StopGame._instance.IstheStopGame)
         {
-            d++;
-            if (d == 1)
+            stopFrames++;
+            if (stopFrames == 1)
             {
                 tween.Pause();
                 tween1.Pause();
@@ -173,12 +173,12 @@ public class move : MonoBehaviour
         }
         else
         {
-            d = 0;
+            stopFrames = 0;
         }
         if (StopGame._instance.IsStart && PlayerMove._instance.IsBegin)
         {
-            e++;
-            if (e == 1)
+            startFrames++;
+            if (startFrames == 1)
             {
                 tween.Play();
                 tween1.Play();
@@ -186,12 +186,12 @@ public class move : MonoBehaviour
         }
         else
         {
-            e = 0;
+            startFrames = 0;
         }
         if (TheScoreHp._instance.IsDeathToRes)
         {
-            f++;
-            if (f == 1)
+            deathFrames++;
+            if (deathFrames == 1)
             {
                 tween.Pause();
                 tween1.Pause();
@@ -199,7 +199,7 @@ public class move : MonoBehaviour
         }
         else
         {
-            f = 0;
+            deathFrames = 0;
         }
 
     }

@@ -5,13 +5,13 @@ public class LuMove : MonoBehaviour
 {
 
     private Transform m_transform;
-    Vector3 a;
+    Vector3 startPos;
     public int speed = 9;
 	// Use this for initialization
 	void Start ()
 	{
 	    m_transform = transform;
-	    a = transform.position;
+	    startPos = transform.position;
 	}
 	
 	// Update is called once per frame
@@ -19,7 +19,7 @@ public class LuMove : MonoBehaviour
 	{
 	    if (transform.localPosition.z <= 98.00037f)
 	    {
-	        transform.position = a;
+	        transform.position = startPos;
 
 	    }
 	        m_transform.Translate(new Vector3(0,0, -9) * Time.deltaTime * speed);

@@ -73,9 +73,9 @@ public class PlayerMove : MonoBehaviour
     private Vector3 Tag1;
     private Vector3 Tag2;
 
-    private bool isTset;
+    private bool movingLeft;
 
-    private bool isTsex2;
+    private bool movingRight;
 
     //玩家动画
     private Animator Playeranim;
@@ -228,8 +228,8 @@ public class PlayerMove : MonoBehaviour
                         if (!Isstop)
                         {
                             //判断是否动画
-                            isTset = false;
-                            isTsex2 = true;
+                            movingLeft = false;
+                            movingRight = true;
                             m_transform.DOLocalMoveX(0.39f, 0.1f);
                         }
                     }
@@ -245,8 +245,8 @@ public class PlayerMove : MonoBehaviour
                         if (!Isstop)
                         {
                             m_transform.DOLocalMoveX(-0.4f, 0.1f);
-                            isTset = true;
-                            isTsex2 = false;
+                            movingLeft = true;
+                            movingRight = false;
                         }
                     }
                 }
@@ -276,8 +276,8 @@ public class PlayerMove : MonoBehaviour
                         if (!Isstop)
                         {
                             m_transform.DOLocalMoveX(0.39f, 0.1f);
-                            isTset = false;
-                            isTsex2 = true;
+                            movingLeft = false;
+                            movingRight = true;
                         }
                         //当走到第二排右边时候
                     }
@@ -291,8 +291,8 @@ public class PlayerMove : MonoBehaviour
                         }
                         if (!Isstop)
                         {
-                            isTset = true;
-                            isTsex2 = false;
+                            movingLeft = true;
+                            movingRight = false;
                             m_transform.DOLocalMoveX(-0.4f, 0.1f);
                         }
                     }
@@ -372,8 +372,8 @@ public class PlayerMove : MonoBehaviour
                                         TrailPos1();
                                     if (!Isstop)
                                     {
-                                        isTset = false;
-                                        isTsex2 = true;
+                                        movingLeft = false;
+                                        movingRight = true;
                                         m_transform.DOLocalMoveX(0.39f, 0.13f);
                                     }
 
@@ -388,8 +388,8 @@ public class PlayerMove : MonoBehaviour
                                     if (!Isstop)
                                     {
                                         m_transform.DOLocalMoveX(-0.4f, 0.13f);
-                                        isTset = true;
-                                        isTsex2 = false;
+                                        movingLeft = true;
+                                        movingRight = false;
                                     }
                                 }
                             }
@@ -421,8 +421,8 @@ public class PlayerMove : MonoBehaviour
                                 if (!Isstop)
                                 {
                                     m_transform.DOLocalMoveX(0.39f, 0.1f);
-                                    isTset = false;
-                                    isTsex2 = true;
+                                    movingLeft = false;
+                                    movingRight = true;
                                 }
                                 //当走到第二排右边时候
                             }
@@ -437,8 +437,8 @@ public class PlayerMove : MonoBehaviour
                                 }
                                 if (!Isstop)
                                 {
-                                    isTset = true;
-                                    isTsex2 = false;
+                                    movingLeft = true;
+                                    movingRight = false;
                                     m_transform.DOLocalMoveX(-0.4f, 0.1f);
                                 }
                             }

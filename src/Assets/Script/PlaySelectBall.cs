@@ -37,9 +37,9 @@ public class PlaySelectBall : MonoBehaviour
 
     public Text tex;
 
-    private int  a=0;
-    private int b=0;
-    private int c=0;
+    private int  beginFrames=0;
+    private int showFrames=0;
+    private int hideFrames=0;
 
 
 
@@ -60,28 +60,28 @@ public class PlaySelectBall : MonoBehaviour
         {
             if (isSelectball)
             {
-                c = 0;
+                hideFrames = 0;
                    
-                b++;
-                if (b==1)
+                showFrames++;
+                if (showFrames==1)
                 {
                     XuanqiuUI.SetActive(true);
                 }
             }
             else
             {
-                c++;
-                if (c==1)
+                hideFrames++;
+                if (hideFrames==1)
                 {
                     XuanqiuUI.SetActive(false);
                 }
-                b = 0;
+                showFrames = 0;
             }
         }
         if (PlayerMove._instance.IsBegin)
         {
-            a++;
-            if (a==1)
+            beginFrames++;
+            if (beginFrames==1)
             {
                 XuanqiuUI.SetActive(false);
             }

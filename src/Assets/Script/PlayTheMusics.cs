@@ -71,48 +71,48 @@ public class PlayTheMusics : MonoBehaviour {
 
 		JiexiTxt();
         //右边的音乐
-        string strswss = PlayerPrefs.GetString("Key_MusicPlayStr");
-        if (strswss==null)
+        string rightMusic = PlayerPrefs.GetString("Key_MusicPlayStr");
+        if (rightMusic==null)
         {
-            strswss = "0_Serenade_in_D_minor";
+            rightMusic = "0_Serenade_in_D_minor";
         }
-        strswss = strswss.Replace("0_", string.Empty);
-        strswss= strswss.Replace("1_", string.Empty);
-        string Ex23 = Base64Any.AnyJson("song/1_" + strswss);
-        Ex23 = Ex23.Replace("[[", string.Empty);
-        Ex23 = Ex23.Replace("]]", string.Empty);
-        Ex23 = Ex23.Replace("],[", "@");
-        Ex23 = Ex23.Replace("\"", string.Empty);
-        Ex23 = Ex23.Replace("[", string.Empty);
-        Ex23 = Ex23.ToLower();
-        Ex23 = Ex23.Replace("##a3", "a3m");
-        Ex23 = Ex23.Replace("##b3", "b3m");
-        Ex23 = Ex23.Replace("##c3", "c3m");
-        Ex23 = Ex23.Replace("##d3", "d3m");
-        Ex23 = Ex23.Replace("##e3", "e3m");
-        Ex23 = Ex23.Replace("##g3", "g3m");
-        Ex23 = Ex23.Replace("##f3", "f3m");
-        strList = Ex23.Split('@');
+        rightMusic = rightMusic.Replace("0_", string.Empty);
+        rightMusic= rightMusic.Replace("1_", string.Empty);
+        string rightNotes = Base64Any.AnyJson("song/1_" + rightMusic);
+        rightNotes = rightNotes.Replace("[[", string.Empty);
+        rightNotes = rightNotes.Replace("]]", string.Empty);
+        rightNotes = rightNotes.Replace("],[", "@");
+        rightNotes = rightNotes.Replace("\"", string.Empty);
+        rightNotes = rightNotes.Replace("[", string.Empty);
+        rightNotes = rightNotes.ToLower();
+        rightNotes = rightNotes.Replace("##a3", "a3m");
+        rightNotes = rightNotes.Replace("##b3", "b3m");
+        rightNotes = rightNotes.Replace("##c3", "c3m");
+        rightNotes = rightNotes.Replace("##d3", "d3m");
+        rightNotes = rightNotes.Replace("##e3", "e3m");
+        rightNotes = rightNotes.Replace("##g3", "g3m");
+        rightNotes = rightNotes.Replace("##f3", "f3m");
+        strList = rightNotes.Split('@');
 
         //左边的音乐
-        string strsws = PlayerPrefs.GetString("Key_MusicPlayStr");
-        strsws = strsws.Replace("0_", string.Empty);
-        strsws = strsws.Replace("1_", string.Empty);
-        string Ex2 = Base64Any.AnyJson("song/0_" + strsws);
-        Ex2 = Ex2.Replace("[[", string.Empty);
-        Ex2 = Ex2.Replace("]]", string.Empty);
-        Ex2 = Ex2.Replace("],[", "@");
-        Ex2 = Ex2.Replace("\"", string.Empty);
-        Ex2 = Ex2.Replace("[", string.Empty);
-        Ex2 = Ex2.ToLower();
-        Ex2 = Ex2.Replace("##a3", "a3m");
-        Ex2 = Ex2.Replace("##b3", "b3m");
-        Ex2 = Ex2.Replace("##c3", "c3m");
-        Ex2 = Ex2.Replace("##d3", "d3m");
-        Ex2 = Ex2.Replace("##e3", "e3m");
-        Ex2 = Ex2.Replace("##g3", "g3m");
-        Ex2 = Ex2.Replace("##f3", "f3m");
-        strList1 = Ex2.Split('@');
+        string leftMusic = PlayerPrefs.GetString("Key_MusicPlayStr");
+        leftMusic = leftMusic.Replace("0_", string.Empty);
+        leftMusic = leftMusic.Replace("1_", string.Empty);
+        string leftNotes = Base64Any.AnyJson("song/0_" + leftMusic);
+        leftNotes = leftNotes.Replace("[[", string.Empty);
+        leftNotes = leftNotes.Replace("]]", string.Empty);
+        leftNotes = leftNotes.Replace("],[", "@");
+        leftNotes = leftNotes.Replace("\"", string.Empty);
+        leftNotes = leftNotes.Replace("[", string.Empty);
+        leftNotes = leftNotes.ToLower();
+        leftNotes = leftNotes.Replace("##a3", "a3m");
+        leftNotes = leftNotes.Replace("##b3", "b3m");
+        leftNotes = leftNotes.Replace("##c3", "c3m");
+        leftNotes = leftNotes.Replace("##d3", "d3m");
+        leftNotes = leftNotes.Replace("##e3", "e3m");
+        leftNotes = leftNotes.Replace("##g3", "g3m");
+        leftNotes = leftNotes.Replace("##f3", "f3m");
+        strList1 = leftNotes.Split('@');
         TotelNoteNum();
 
     }
@@ -124,9 +124,9 @@ public class PlayTheMusics : MonoBehaviour {
 
             Umeng.GA.FinishLevel("Level Play");
             int GetMusicId = PlayerPrefs.GetInt("Key_TheMusicID");
-            string gewrwerwer="PlayerFlish"+GetMusicId+"level";
-            Umeng.Analytics.Event(gewrwerwer);
-            Umeng.GA.FinishLevel(gewrwerwer);
+            string eventName="PlayerFlish"+GetMusicId+"level";
+            Umeng.Analytics.Event(eventName);
+            Umeng.GA.FinishLevel(eventName);
                 TheScoreHp._instance.GotoEnd();
             yield return new WaitForSeconds(2);
             Audio2.Pause();
@@ -138,10 +138,10 @@ public class PlayTheMusics : MonoBehaviour {
 
     public void JiexiTxt()
     {
-        string objs = Resources.Load("Musicname").ToString();
-        Musics = objs.Split(',');
-        string objs2 = objs.Replace(" ", string.Empty);
-        Misicname = objs2.Split(',');
+        string names = Resources.Load("Musicname").ToString();
+        Musics = names.Split(',');
+        string namesNoSpaces = names.Replace(" ", string.Empty);
+        Misicname = namesNoSpaces.Split(',');
         for (int i=0;i<Misicname.Length;i++)
         {
         }
@@ -178,7 +178,7 @@ public class PlayTheMusics : MonoBehaviour {
             && TheScoreHp._instance.IsResPlayer == false)
                 {
                     i = Count;
-                    string strs = strList[i].Split(',')[0];
+                    string note = strList[i].Split(',')[0];
                     scendtime = firstime;
                     if (issametime)
                     {
@@ -192,7 +192,7 @@ public class PlayTheMusics : MonoBehaviour {
                     firstime = float.Parse(strList[i].Split(',')[1]);
                     issametime = bool.Parse(strList[i].Split(',')[2]);
 
-                    Getstr(strs, 0);
+                    Getstr(note, 0);
                     if (Baifenbinum > 0.5f)
                     {
                         Baifenbinum = NowMusicnum / strList.Length + 0.01f;
@@ -221,7 +221,7 @@ public class PlayTheMusics : MonoBehaviour {
        {
         for (int i = 0; i < strList.Length; i++)
         {
-            string strs = strList[i].Split(',')[0];
+            string note = strList[i].Split(',')[0];
             scendtimex = firstimex;
             if (issamex)
             {
@@ -279,7 +279,7 @@ public class PlayTheMusics : MonoBehaviour {
             && TheScoreHp._instance.IsResPlayer == false)
                 {
                     i = Conut2;
-                    string strsAA = strList1[i].Split(',')[0];
+                    string note = strList1[i].Split(',')[0];
                     if (issametime1)
                     {
                         _dt1 = firstime1 - scendtime1;
@@ -292,7 +292,7 @@ public class PlayTheMusics : MonoBehaviour {
                     firstime1 = float.Parse(strList1[i].Split(',')[1]);
                     issametime1 = bool.Parse(strList1[i].Split(',')[2]);
 
-                    Getstr(strsAA, 1);
+                    Getstr(note, 1);
                     scendtime1 = firstime1;
                     if(i==strList1.Length-1)
                     {
@@ -308,20 +308,20 @@ public class PlayTheMusics : MonoBehaviour {
         yield return null;
     }
 
-    void Getstr(string a, int b)
+    void Getstr(string note, int side)
     {
         for (int i = -1; i <= 9; i++)
         {
-            string[] arrstring = new string[]{
+            string[] scale = new string[]{
                "c"+i,"c"+i+"m",
              "d"+i,"d"+i+"m","e"+i,"f"+i,"f"+i+"m","g"+i,"g"+i+"m","a"+i,"a"+i+"m","b"+i
             };
             for (int j = 0; j < 12; j++)
             {
-                if (a == arrstring[j])
+                if (note == scale[j])
                 {
                     num = (i + 1) * 12 + j;
-                    if (b==0)
+                    if (side==0)
                     {
                         StartCoroutine(PlayTheMusicClup());
                     }else

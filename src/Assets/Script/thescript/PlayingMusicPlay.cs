@@ -15,14 +15,14 @@ public class PlayingMusicPlay : MonoBehaviour
     public AudioSource Audio4; 
     public AudioSource Audio5; 
     public AudioSource Audio6;
-    private int num;
+    private int noteNumber;
     public Text ShowMusicTex;
     private bool[] strbool;
     private int totelnote=0;
     private string[] strList;//解析json出来的数组 --主弹
     private string[] strList1;//解析json出来的数组 --副弹
     private float GCtimes = 0;//统计全局的时间，统计当前播放时间到总时间进度
-    private float timesa;//客户端踩到点的时间,点击时间
+    private float playCooldown;//客户端踩到点的时间,点击时间
     private float Thelatetimes = 0;//没有加延迟的当前json解析的延迟
     private float _dt = 0;//当前json时间与上一个json时间的差
     private float lasttimes = 0;//上次json的时间
@@ -36,7 +36,7 @@ public class PlayingMusicPlay : MonoBehaviour
     private float D_dt=0;
     private float D_lasttimes=0;
     private float AddTimes, AddTimes1;//统计总时间
-    private int G=0;//统计生成子弹/子弹+障碍物==2时就生成一个类型的子弹
+    private int noteCount=0;//统计生成子弹/子弹+障碍物==2时就生成一个类型的子弹
     private float Alltimes=0;//累加全局时间，作为判断主弹和副弹累加和大于600ms时就不判断当前音符生成的是主弹还是副弹
     private List<string>mList=new List<string>();
     private bool PlayMusic = true;
@@ -74,21 +74,21 @@ public class PlayingMusicPlay : MonoBehaviour
         StringBuilder builder = new StringBuilder();
         builder.Append(moshiName);
         builder.Append(anyName);
-        string paths = Base64Any.AnyJson(moshiName + "0_" + MusicStr);
-        string paths1 = Base64Any.AnyJson(moshiName + "1_" + MusicStr);
+        string mainNotes = Base64Any.AnyJson(moshiName + "0_" + MusicStr);
+        string secondNotes = Base64Any.AnyJson(moshiName + "1_" + MusicStr);
 
-        paths = paths.Replace("[[", string.Empty);
-        paths = paths.Replace("]]", string.Empty);
-        paths = paths.Replace("],[", "@");
-        paths = paths.Replace("[", string.Empty);
-        paths = paths.Replace("]", string.Empty);
-        strList = paths.Split('@');
-        paths1 = paths1.Replace("[[", string.Empty);
-        paths1 = paths1.Replace("]]", string.Empty);
-        paths1 = paths1.Replace("],[", "@");
-        strList = paths.Split('@');
+        mainNotes = mainNotes.Replace("[[", string.Empty);
+        mainNotes = mainNotes.Replace("]]", string.Empty);
+        mainNotes = mainNotes.Replace("],[", "@");
+        mainNotes = mainNotes.Replace("[", string.Empty);
+        mainNotes = mainNotes.Replace("]", string.Empty);
+        strList = mainNotes.Split('@');
+        secondNotes = secondNotes.Replace("[[", string.Empty);
+        secondNotes = secondNotes.Replace("]]", string.Empty);
+        secondNotes = secondNotes.Replace("],[", "@");
+        strList = mainNotes.Split('@');
 
-        strList1 = paths1.Split('@');
+        strList1 = secondNotes.Split('@');
         PlayMusic = true;
 
         for (int i = 0; i < strList.Length; i++)
@@ -103,10 +103,10 @@ public class PlayingMusicPlay : MonoBehaviour
     private void Update()
     {
         //累计客户端踩到点的时间差
-        timesa += Time.deltaTime;
-        if (timesa >= 1)
+        playCooldown += Time.deltaTime;
+        if (playCooldown >= 1)
         {
-            timesa = 1;
+            playCooldown = 1;
         }
         if (SceneManager.GetActiveScene().name == "Play 1" || SceneManager.GetActiveScene().name == "Play 2")
         {
@@ -134,9 +134,9 @@ public class PlayingMusicPlay : MonoBehaviour
     /// </summary>
     public void XHJSPlayMusics()
     { 
-        if (timesa == 1)
+        if (playCooldown == 1)
         {
-            timesa = 0;
+            playCooldown = 0;
             PlayTheMusics._instance.JosnJiexi();
             PlayTheMusics._instance.PlayLeftMusic();
         }
@@ -145,27 +145,27 @@ public class PlayingMusicPlay : MonoBehaviour
     {
         for (int i = 0; i < strList.Length; i++)     
         {
-            string[] str = strList[i].Split(',');
-            string s = str[0];
-            s = s.ToLower();
-            s = s.Replace("\"", string.Empty);
-            s = s.Replace("[", string.Empty);
-            s = s.Replace("##a3", "a3m");    
-            s = s.Replace("##b3", "b3m");    
-            s = s.Replace("##c3", "c3m");    
-            s = s.Replace("##d3", "d3m");    
-            s = s.Replace("##e3", "e3m");    
-            s = s.Replace("##g3", "g3m");    
-            s = s.Replace("##f3", "f3m");    
+            string[] step = strList[i].Split(',');
+            string note = step[0];
+            note = note.ToLower();
+            note = note.Replace("\"", string.Empty);
+            note = note.Replace("[", string.Empty);
+            note = note.Replace("##a3", "a3m");    
+            note = note.Replace("##b3", "b3m");    
+            note = note.Replace("##c3", "c3m");    
+            note = note.Replace("##d3", "d3m");    
+            note = note.Replace("##e3", "e3m");    
+            note = note.Replace("##g3", "g3m");    
+            note = note.Replace("##f3", "f3m");    
             if (!gBool)//第一次()
             {
                 yield return new WaitForSeconds(Thelatetimes * 0.001f);
-                Getstr(s,0);
+                Getstr(note,0);
             }else
             {   //不是第一次时
                 _dt = Thelatetimes - lasttimes;//差
                 yield return new WaitForSeconds(_dt * 0.001f);
-                Getstr(s, 0);
+                Getstr(note, 0);
             }
             Thelatetimes = float.Parse(strList[i].Split(',')[1]); 
             gBool = bool.Parse(strList[i].Split(',')[2]);
@@ -177,22 +177,22 @@ public class PlayingMusicPlay : MonoBehaviour
     { 
         for (int j = 0; j < strList1.Length; j++)     
         {
-            string[] st = strList1[j].Split(',');
-            string ss = st[0];
-            ss = ss.ToLower();
-            ss = ss.Replace("\"", string.Empty);
-            ss = ss.Replace("[", string.Empty);
-            Debug.Log("主弹：" + ss);
+            string[] step = strList1[j].Split(',');
+            string note = step[0];
+            note = note.ToLower();
+            note = note.Replace("\"", string.Empty);
+            note = note.Replace("[", string.Empty);
+            Debug.Log("主弹：" + note);
             if (!x_gBool)//第一次()
             {
                 yield return new WaitForSeconds(x_Thelatetimes * 0.001f);
-                Getstr(ss, 1);
+                Getstr(note, 1);
             }
             else
             {   //不是第一次时
                 x_dt = x_Thelatetimes - x_lasttimes;//差
                 yield return new WaitForSeconds(x_dt * 0.001f);
-                Getstr(ss, 1);
+                Getstr(note, 1);
             }
             x_Thelatetimes = float.Parse(strList1[j].Split(',')[1]);
             x_gBool = bool.Parse(strList1[j].Split(',')[2]);
@@ -206,11 +206,11 @@ public class PlayingMusicPlay : MonoBehaviour
     {
         for (int j = 0; j < strList1.Length; j++)
         {
-            string[] st = strList1[j].Split(',');
-            string ss = st[0];
-            ss = ss.ToLower();
-            ss = ss.Replace("\"", string.Empty);
-            ss = ss.Replace("[", string.Empty);
+            string[] step = strList1[j].Split(',');
+            string note = step[0];
+            note = note.ToLower();
+            note = note.Replace("\"", string.Empty);
+            note = note.Replace("[", string.Empty);
             if (!D_gBool)//第一次()
             {
                 if (D_Thelatetimes >= 299)
@@ -246,8 +246,8 @@ public class PlayingMusicPlay : MonoBehaviour
                     if (Alltimes >= 600&&j<strList1.Length-5 && !D_gBool)
                     {
                         Alltimes = 0;
-                        G++;
-                        if (G % 2 == 0)
+                        noteCount++;
+                        if (noteCount % 2 == 0)
                         {
                             SpwanEnemy._instance.SPEnemy1();
                         }
@@ -258,8 +258,8 @@ public class PlayingMusicPlay : MonoBehaviour
                     }
                     if (j == strList1.Length - 1)
                     {
-                        G++;
-                        if (G % 2 == 0)
+                        noteCount++;
+                        if (noteCount % 2 == 0)
                         {
                             SpwanEnemy._instance.SpwanEndNote0();
                         }
@@ -271,9 +271,9 @@ public class PlayingMusicPlay : MonoBehaviour
                 }
                 else
                 {
-                    G++;
+                    noteCount++;
                     AddTimes = 0;
-                    if (G % 2 == 0)
+                    if (noteCount % 2 == 0)
                     {
                         if (j == strList1.Length - 1)//生成最后一个
                         {
@@ -371,7 +371,7 @@ public class PlayingMusicPlay : MonoBehaviour
                 Debug.Log("Nums:" + scale[j]);
                 if (note== scale[j])
                 {
-                    num = (i + 1) * 12 + j;
+                    noteNumber = (i + 1) * 12 + j;
                     if (side==0)
                     {
                         StartCoroutine(PlaysRight());
@@ -387,7 +387,7 @@ public class PlayingMusicPlay : MonoBehaviour
     { 
         for (int i = 0; i < audioClip.Length; i++)
         {
-            if (i == (num-20))
+            if (i == (noteNumber-20))
             {
                 Audio2.Play();    
                 Audio2.PlayOneShot(audioClip[i], 0.8f);
@@ -399,7 +399,7 @@ public class PlayingMusicPlay : MonoBehaviour
     { 
         for (int i = 0; i < audioClip.Length; i++)
         {
-            if (i == (num-20))
+            if (i == (noteNumber-20))
             { 
                 Audio2.Play();    
     Audio2.PlayOneShot(audioClip[i], 0.4f);
@@ -411,7 +411,7 @@ public class PlayingMusicPlay : MonoBehaviour
     void GetNowMusic()
     {
         int id = PlayerPrefs.GetInt("Key_TheMusicID");//当前是第几首歌曲
-        string ss = "玩家在" + id.ToString() + "关";
+        string levelName = "玩家在" + id.ToString() + "关";
         Umeng.GA.StartLevel("gk");
 
         if (id <= 4)

@@ -17,7 +17,7 @@ public class StopGame : MonoBehaviour
     public GameObject Erroetatel;
     public Text erroeTex;
     private int langeuagenum;
-    private float timesas=0, timesdsd=0, timesha=0;
+    private float resumeCooldown=0, pauseCooldown=0, pauseAnimCooldown=0;
     public bool IstheStopGame;
     public bool IsStart=false;
     /// <summary>
@@ -56,20 +56,20 @@ public class StopGame : MonoBehaviour
     }
     void Update()
     {
-        timesas += Time.deltaTime;
-        timesha += Time.deltaTime;
-        timesdsd += Time.deltaTime;
-        if (timesas >= 2)
+        resumeCooldown += Time.deltaTime;
+        pauseAnimCooldown += Time.deltaTime;
+        pauseCooldown += Time.deltaTime;
+        if (resumeCooldown >= 2)
         {
-            timesas = 2;
+            resumeCooldown = 2;
         }
-        if (timesdsd>= 3)
+        if (pauseCooldown>= 3)
         {
-            timesdsd= 3;
+            pauseCooldown= 3;
         }
-        if (timesha >= 1)
+        if (pauseAnimCooldown >= 1)
         {
-            timesha = 1;
+            pauseAnimCooldown = 1;
         }
         times+= Time.unscaledDeltaTime;
     }
@@ -77,7 +77,7 @@ public class StopGame : MonoBehaviour
     {
         Time.timeScale = 1;
         SpwanEnemy._instance.BackAudio();
-        if (timesdsd == 3)
+        if (pauseCooldown == 3)
         {
             PlayerMove._instance.Isstop = true;
             IstheStopGame = true;
@@ -94,17 +94,17 @@ public class StopGame : MonoBehaviour
                 TopToStart.SetActive(false);
             }
             StartCoroutine(StopGameAni());
-            timesdsd = 0;
+            pauseCooldown = 0;
         }
     }
     IEnumerator StopGameAni()
     {
-        if (timesha == 1)
+        if (pauseAnimCooldown == 1)
         {
             PlayerMove._instance.IsRoation = false;
             PlayerMove._instance.Playereffects.SetActive(false);
             PlayerMove._instance.IsBegin = false;
-            timesha = 0;
+            pauseAnimCooldown = 0;
             IsStart = false;
             for (int j = 0; j < StopButtons.Length; j++)
             {
@@ -180,9 +180,9 @@ public class StopGame : MonoBehaviour
     public void BeginTheGame()
     {
         SpwanEnemy._instance.BackAudio();
-        if (timesas == 2)
+        if (resumeCooldown == 2)
         {
-            timesas = 0;
+            resumeCooldown = 0;
             if (gameStag == 0)
             {
                 PlayerMove._instance.beginNum = 0;
