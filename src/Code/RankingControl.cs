@@ -77,7 +77,7 @@ public class RankingControl : MonoBehaviour
                 MusicText.text = "总分排行榜";
             }
 
-            ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity) as GameObject;
+            ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity);
 
             ranks.transform.SetParent(RankingPre.transform);
 
@@ -141,7 +141,7 @@ public class RankingControl : MonoBehaviour
                 //向URL发送Json数据
                 GetandPostHttps._instance.GetImplementationNotes("GUEST_USER_ID", MusicId.ToString(), "0", "100", "0");
             }
-            ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity) as GameObject;
+            ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity);
 
             ranks.transform.SetParent(RankingPre.transform);
 
@@ -201,8 +201,7 @@ public class RankingControl : MonoBehaviour
     {
         if (ranknum == 0)
         {
-            int num = GetandPostHttps.RankRank.Count;
-            Debug.Log("单曲排行人数：" + num);
+            Debug.Log("单曲排行人数：" + GetandPostHttps.RankRank.Count);
             for (int i = 0; i < 100; i++)
             {
                 try
@@ -214,7 +213,7 @@ public class RankingControl : MonoBehaviour
                 }
 
                 GameObject rankobj;
-                rankobj = Instantiate(PrefabListobj, new Vector3(SpwanPos.transform.localPosition.x, SpwanPos.transform.localPosition.y + 200, SpwanPos.transform.localPosition.z), Quaternion.identity) as GameObject;
+                rankobj = Instantiate(PrefabListobj, new Vector3(SpwanPos.transform.localPosition.x, SpwanPos.transform.localPosition.y + 200, SpwanPos.transform.localPosition.z), Quaternion.identity);
                 rankobj.transform.SetParent(SpwanPos.transform);
                 rankobj.transform.DOScale(new Vector3(1, 1, 1), 0.01f);
                 rankobj.transform.DOLocalMove(new Vector3(0, 0, 0), 0.01f);
@@ -225,8 +224,7 @@ public class RankingControl : MonoBehaviour
         }
         else
         {
-            int num = GetandPostHttps.AllRankRank.Count;
-            Debug.Log("总分排行人数：" + num);
+            Debug.Log("总分排行人数：" + GetandPostHttps.AllRankRank.Count);
         }
 
     }
@@ -240,7 +238,7 @@ public class RankingControl : MonoBehaviour
             InstRangking();
             DesALLRankobj();
             ranktype = RankType.NoteWorldRanks;
-            ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity) as GameObject;
+            ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity);
             ranks.transform.SetParent(RankingPre.transform);
             ranks.transform.localPosition = new Vector3(-0.215f, 650f, 0);
             ranks.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -268,7 +266,7 @@ public class RankingControl : MonoBehaviour
             InstRangking();
             DesALLRankobj();
             ranktype = RankType.AllWorldRanks;
-            ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity) as GameObject;
+            ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity);
             ranks.transform.SetParent(RankingPre.transform);
             ranks.transform.localPosition = new Vector3(-0.215f, 650f, 0);
             ranks.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -304,7 +302,7 @@ public class RankingControl : MonoBehaviour
             if (GetandPostHttps._instance.IsLogin)
             {
                 MusicId = PlayerPrefs.GetInt("Key_TheMusicID");
-                ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity) as GameObject;
+                ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity);
                 ranks.transform.SetParent(RankingPre.transform);
                 ranks.transform.localPosition = new Vector3(-0.215f, 650f, 0);
                 ranks.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -328,7 +326,7 @@ public class RankingControl : MonoBehaviour
             GetandPostHttps._instance.GetMusicRank();
             if (GetandPostHttps._instance.IsLogin)
             {
-                ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity) as GameObject;
+                ranks = Instantiate(RankingPlane, RankingPre.transform.position, Quaternion.identity);
                 ranks.transform.SetParent(RankingPre.transform);
                 ranks.transform.localPosition = new Vector3(-0.215f, 650f, 0);
                 ranks.transform.localScale = new Vector3(1f, 1f, 1f);

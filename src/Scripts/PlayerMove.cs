@@ -152,8 +152,7 @@ public class PlayerMove : MonoBehaviour
 
     private void GetofflineTime()
     {
-        var t_Now = DateTime.Now.ToString();
-        PlayerPrefs.SetString("lastTime", t_Now);
+        PlayerPrefs.SetString("lastTime", DateTime.Now.ToString());
     }
 
     /// <summary>

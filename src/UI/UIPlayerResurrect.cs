@@ -325,8 +325,7 @@ public class UIPlayerResurrect : MonoBehaviour {
     public void GetResurrect()
     {
         int TheMusicID = PlayerPrefs.GetInt("Key_TheMusicID");
-        string ZhangJieString = "PIn" + TheMusicID.ToString() + "Mto" + TheScoreHp._instance.Resurrectiontimes.ToString() + "toRes";
-        Umeng.Analytics.Event(ZhangJieString);
+        Umeng.Analytics.Event("PIn" + TheMusicID.ToString() + "Mto" + TheScoreHp._instance.Resurrectiontimes.ToString() + "toRes");
   
         TheScoreHp._instance.SeemvideoResNum++;
         OncetodaySeeMovieNum--;
@@ -349,8 +348,7 @@ public class UIPlayerResurrect : MonoBehaviour {
     { 
         
         int TheMusicID = PlayerPrefs.GetInt("Key_TheMusicID");
-        string ZhangJieString = "Pin" + TheMusicID.ToString() + "LDTo" + TheScoreHp._instance.Resurrectiontimes.ToString() + "R";
-        Umeng.Analytics.Event(ZhangJieString);
+        Umeng.Analytics.Event("Pin" + TheMusicID.ToString() + "LDTo" + TheScoreHp._instance.Resurrectiontimes.ToString() + "R");
         if (TheScoreHp._instance.Resurrectiontimes == 1)
         {
             SubZuanshiNum = 15;

@@ -24,7 +24,7 @@ public class SpeedLine : MonoBehaviour
 
 	public void ShowtwoSpeedLine()
 	{
-		var ls = Instantiate(speedline[1],speedline[1].transform.position,Quaternion.identity) as GameObject;
+		var ls = Instantiate(speedline[1],speedline[1].transform.position,Quaternion.identity);
 		ls.transform.SetParent(transform);
 		ls.transform.localPosition = new Vector3(252f,-594f,0);
 		ls.transform.localScale = new Vector3(1f,1f,1f);

@@ -88,7 +88,6 @@ public class MoreGameControl : MonoBehaviour {
         XmlNodeList xmlnodelist = xmldoc.SelectSingleNode("giftList").ChildNodes;
         foreach (XmlElement data in xmlnodelist) {
             if (data.GetAttribute("id") == "1") {
-                System.Collections.Generic.List<string> dicarray;
                 foreach (XmlElement data2 in data.ChildNodes)
                 {
                     if (data2.Name == "appid")
@@ -124,7 +123,7 @@ public class MoreGameControl : MonoBehaviour {
                         mIcon_ImagePath = data2.InnerText;
                   
                         if (!this.DIC_AppInfo.ContainsKey(APPID)) {
-                            this.DIC_AppInfo.Add(APPID, dicarray = new System.Collections.Generic.List<string>() { "Android", this.mPackagename, this.mTitle, this.mIcon_ImagePath });
+                            this.DIC_AppInfo.Add(APPID, new System.Collections.Generic.List<string>() { "Android", this.mPackagename, this.mTitle, this.mIcon_ImagePath });
                         }
                     }
                 }
@@ -183,8 +182,7 @@ public class MoreGameControl : MonoBehaviour {
         yield return www_Image;
         if (www_Image.isDone)
         {
-            Texture2D www_Image_Textrure = www_Image.texture;
-            Dic_App_Image.Add(appID, www_Image_Textrure);
+                        Dic_App_Image.Add(appID, www_Image.texture);
         }
         else
         {
@@ -193,8 +191,7 @@ public class MoreGameControl : MonoBehaviour {
                 yield return delay;
                 if (www_Image.isDone)
                 {
-                    Texture2D www_Image_Textrure = www_Image.texture;
-                    Dic_App_Image.Add(appID, www_Image_Textrure);
+                                        Dic_App_Image.Add(appID, www_Image.texture);
                     break;
                 }
             }

@@ -1481,8 +1481,7 @@ public class TheMusicControl : MonoBehaviour
         Str = Str.Replace("_2", string.Empty);
         Str = Str.Replace("_0", string.Empty);
         Str = Str.Replace("_1", string.Empty);
-        int num = PlayerPrefs.GetInt("Key_TheMusicID");
-        ImageControl._instance.IsShowNameAndScore(num);
+        ImageControl._instance.IsShowNameAndScore(PlayerPrefs.GetInt("Key_TheMusicID"));
     }
 
     public void  SettingPlayMusic()

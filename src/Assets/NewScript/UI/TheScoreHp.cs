@@ -232,8 +232,7 @@ public class TheScoreHp : MonoBehaviour
         IsNoTouch = true;
         Umeng.Analytics.Event("PlayerDeath");
         int GetMusicId = PlayerPrefs.GetInt("Key_TheMusicID");
-        string gk = "Playerin" + GetMusicId.ToString() + "Death";
-        Umeng.Analytics.Event(gk);
+        Umeng.Analytics.Event("Playerin" + GetMusicId.ToString() + "Death");
         Time.timeScale = 1f;
         SpwanEnemy._instance.DeathAudio();
         HPtext.SetActive(false);

@@ -197,8 +197,7 @@ public class StopGame : MonoBehaviour
     }
     public void ResetGame()
     {
-        int Power= PlayerPrefs.GetInt("Key_tili");
-        if (Power>0)
+        if (PlayerPrefs.GetInt("Key_tili")>0)
         {
             Umeng.GA.FailLevel("Level Play");
             SpwanEnemy._instance.BackAudio();

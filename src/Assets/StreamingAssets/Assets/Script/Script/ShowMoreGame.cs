@@ -49,8 +49,7 @@ public class ShowMoreGame : MonoBehaviour {
                 yield return www_Image;
                 if (www_Image.isDone)
                 {
-                    Texture2D www_Image_Textrure = www_Image.texture;
-                    Texture2D Img = www_Image_Textrure as Texture2D;
+                    Texture2D Img = www_Image.texture;
                     Sprite sprite = Sprite.Create(Img, new Rect(0, 0, Img.width, Img.height), new Vector2(0, 0));
                     Maorgames[i].sprite = sprite;
                 }
@@ -61,8 +60,7 @@ public class ShowMoreGame : MonoBehaviour {
                         yield return new WaitForSeconds(1.0f);
                         if (www_Image.isDone)
                         {
-                            Texture2D www_Image_Textrure = www_Image.texture;
-                            MoreGameControl._instance.Dic_App_Image.Add(MoreGameControl._instance.MoreGame_AndroidID[i], www_Image_Textrure);
+                            MoreGameControl._instance.Dic_App_Image.Add(MoreGameControl._instance.MoreGame_AndroidID[i], www_Image.texture);
                             break;
                         }
                     }
