@@ -50,7 +50,7 @@ public class TheTilizuanshi : MonoBehaviour
 			Lessages.SetActive (false);
              Showzuanshitili[2].enabled=true;
 		}
-         if(tili>=15)
+         if(tili>=Toteltili)
         {
                Showzuanshitili[2].enabled=false; 
         }
@@ -67,7 +67,7 @@ public class TheTilizuanshi : MonoBehaviour
 	}
 
 	void Offlinephysical(){
-        if(tili>=15)
+        if(tili>=Toteltili)
         {
                Showzuanshitili[2].enabled=false; 
         }
@@ -79,20 +79,20 @@ public class TheTilizuanshi : MonoBehaviour
 		secones=ts1.Seconds+ts1.Minutes*60+ts1.Hours*3600+ts1.Days*3600*24;
         
         tilitimer1=PlayerPrefs.GetInt("Key_tilitimer1");
-          for (int i = 0; i <15; i++)
+          for (int i = 0; i <Toteltili; i++)
 		{
         tili=PlayerPrefs.GetInt("Key_tili");
        
-        if(tili<15)
+        if(tili<Toteltili)
         {
 
-            if(tili>=15)
+            if(tili>=Toteltili)
 		    {
                Showzuanshitili[2].enabled=false; 
             }
             else    Showzuanshitili[2].enabled=true; 
 
-            if(tili<15)
+            if(tili<Toteltili)
             {
                  if(secones>=180)
                  {
@@ -131,12 +131,12 @@ public class TheTilizuanshi : MonoBehaviour
         }
         
         }
-        if(tili>=15){
+        if(tili>=Toteltili){
         	secones=0;
 			PlayerPrefs.SetInt ("Key_tilitimer1", 180);
             tilitimer1=PlayerPrefs.GetInt("Key_tilitimer1"); 
              Showzuanshitili[2].text=string.Format("{0:D2}:{1:D2}", tilitimer1 / 60, tilitimer1 % 60);
-            if(tili>=15)
+            if(tili>=Toteltili)
 		    {
                Showzuanshitili[2].enabled=false; 
             }
@@ -264,7 +264,7 @@ public class TheTilizuanshi : MonoBehaviour
                     Showzuanshitili [0].text = tili.ToString ()+"" + "/" + Toteltili.ToString ();
 				Lessages.SetActive (false);
 			}
-          if(tili>=15)
+          if(tili>=Toteltili)
         {
                Showzuanshitili[2].enabled=false; 
         }
