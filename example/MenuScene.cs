@@ -113,7 +113,7 @@ public static class MenuScene
         store.Shopingsobj = store.PayBut.Select(b => b.gameObject).ToArray();
         store.SwpanPos = store.Shopingsobj.Take(6).ToArray();
         store.SeeMovieBut = new[] { Btn("Video", tabs.BaoshiObj), Btn("Video", tabs.TiliObj, "get x 10") };
-        T("Get", store.SeeMovieBut[0].gameObject).gameObject.AddComponent<tegd>();
+        T("Get", store.SeeMovieBut[0].gameObject).gameObject.AddComponent<GetGemsText>();
         store.ButtonColor = store.SeeMovieBut.Select(b => b.gameObject).ToArray();
         (store.Instpos, store.flytopos) = (shop, top);
         store.GemsAndLess = new[] { Make.Sprite("gem"), Make.Sprite("energy") };

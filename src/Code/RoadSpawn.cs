@@ -27,7 +27,7 @@ public class RoadSpawn : MonoBehaviour
 
     public void Swpan()
     {
-        GameObject lus = Instantiate(lu, Pos.transform.position, Quaternion.identity);
-        lus.transform.parent = transform;
+        GameObject road = Instantiate(lu, Pos.transform.position, Quaternion.identity);
+        road.transform.parent = transform;
     }
 }

@@ -24,12 +24,12 @@ public class SpeedLine : MonoBehaviour
 
 	public void ShowtwoSpeedLine()
 	{
-		var ls = Instantiate(speedline[1],speedline[1].transform.position,Quaternion.identity);
-		ls.transform.SetParent(transform);
-		ls.transform.localPosition = new Vector3(252f,-594f,0);
-		ls.transform.localScale = new Vector3(1f,1f,1f);
-		ls.SetActive(true);
-		Destroy(ls,0.3f);
+		var line = Instantiate(speedline[1],speedline[1].transform.position,Quaternion.identity);
+		line.transform.SetParent(transform);
+		line.transform.localPosition = new Vector3(252f,-594f,0);
+		line.transform.localScale = new Vector3(1f,1f,1f);
+		line.SetActive(true);
+		Destroy(line,0.3f);
 	}
 
 	void ShowSpeedLiane()

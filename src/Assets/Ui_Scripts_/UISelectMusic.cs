@@ -111,11 +111,11 @@ public class UISelectMusic : MonoBehaviour
         }
     }
 
-    private float n;
+    private float sinceStart;
     void Update()
     {
-        n += Time.deltaTime;
-        if (n <0.1f)
+        sinceStart += Time.deltaTime;
+        if (sinceStart <0.1f)
         {
             StartCoroutine(GotoZhangjies());
         }

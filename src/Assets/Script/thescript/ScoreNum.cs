@@ -67,7 +67,7 @@ public class ScoreNum : MonoBehaviour
     }
 
     int times=0;
-    int a;
+    int barFrames;
     int a1;
     void Update()
     {
@@ -88,7 +88,7 @@ public class ScoreNum : MonoBehaviour
         }
         if (baifenbikk>0.05f)
         {
-            a++;
+            barFrames++;
             a1 = 0;
            Eatnoteslid.value = baifenbikk;
         }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class tegd : MonoBehaviour
+public class GetGemsText : MonoBehaviour
 {
     Text GetTex;
     // Start is called before the first frame update
