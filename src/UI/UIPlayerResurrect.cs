@@ -136,11 +136,11 @@ public class UIPlayerResurrect : MonoBehaviour {
 
         DateTime dt = Convert.ToDateTime(dateTime);
 
-        TimeSpan t2 = new TimeSpan(dt.Ticks);
+        TimeSpan lastSpan = new TimeSpan(dt.Ticks);
 
-        TimeSpan nt = new TimeSpan(nowtime.Ticks);
+        TimeSpan nowSpan = new TimeSpan(nowtime.Ticks);
 
-        if (nt.Days > t2.Days)
+        if (nowSpan.Days > lastSpan.Days)
         {
             Debug.LogError("更新时间");
             PlayerPrefs.SetInt("Key_todaySeeMovieNum", 0);

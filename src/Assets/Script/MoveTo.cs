@@ -10,7 +10,7 @@ public class MoveTo : MonoBehaviour
     public float smooth = 2f;
     public float camDepthSmooth = 5f;
     public GameObject tagobj;
-    private int GetImages;
+    private int chapter;
     private float maxangle;
     private float minangle;
     private  float time;
@@ -28,30 +28,30 @@ public class MoveTo : MonoBehaviour
         moves = GetComponent<move>();
         moveto = GetComponent<MoveTo>();
         moveb = Movesb.GetComponent<move>();
-        GetImages = PlayerPrefs.GetInt("Key_Inwhichchapter");
+        chapter = PlayerPrefs.GetInt("Key_Inwhichchapter");
         m_transform = transform;
         m_transform.DOLocalMove(new Vector3(0, 0, 0), 0.001f);
-        if (GetImages==0)
+        if (chapter==0)
         {
             maxangle = 14.2f;
             minangle = 14.6f;
-        }else if (GetImages==1)
+        }else if (chapter==1)
         {
             maxangle = 14.65f;
             minangle = 14.35f;
-        }else if (GetImages==2)
+        }else if (chapter==2)
         {
             maxangle = 15.6f;
             minangle = 16f;
-        }else if (GetImages==3)
+        }else if (chapter==3)
         {
             maxangle = 14.9f;
             minangle = 14.75f;
-        }else if (GetImages==4)
+        }else if (chapter==4)
         {
             maxangle = 14.4f;
             minangle = 14.7f;
-        }else if (GetImages==5)
+        }else if (chapter==5)
         {
             maxangle = 14.0f;
             minangle = 13.7f;

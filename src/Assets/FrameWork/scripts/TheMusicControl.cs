@@ -1019,32 +1019,32 @@ public class TheMusicControl : MonoBehaviour
     {
         for (int i = 0; i < strList.Length; i++)
         {
-            string bzId1 = strList[i].Split(',')[0];
-            bzId1 = bzId1.Replace("[[", string.Empty);
-            bzId1 = bzId1.Replace("]]", string.Empty);
-            bzId1 = bzId1.Replace("],[", "@");
-            string bzId = bzId1.Replace("\"", string.Empty);
+            string rawNote = strList[i].Split(',')[0];
+            rawNote = rawNote.Replace("[[", string.Empty);
+            rawNote = rawNote.Replace("]]", string.Empty);
+            rawNote = rawNote.Replace("],[", "@");
+            string note = rawNote.Replace("\"", string.Empty);
 
 
-            bool gBool = bool.Parse(strList[i].Split(',')[2]);
+            bool issametime = bool.Parse(strList[i].Split(',')[2]);
             
             for (int j = 0; j < audioClip.Length; j++)
             {
 
-                if (audioClip[j].name == (bzId) && gBool == false)
+                if (audioClip[j].name == (note) && issametime == false)
                 {
                    
                     Audios.PlayOneShot(audioClip[j], 0.3f);
                   
                 }
-                else if (audioClip[j].name == (bzId) && gBool == true)
+                else if (audioClip[j].name == (note) && issametime == true)
                 {
 
                     Audios.PlayOneShot(audioClip[j], 0.3f);
                 }
             }
            
-            if (gBool == true)
+            if (issametime == true)
             {
                 yield return new WaitForSeconds(float.Parse(strList[i].Split(',')[1])*0.001f);
             }
@@ -1068,27 +1068,27 @@ public class TheMusicControl : MonoBehaviour
     {
         for (int i = 0; i < strList1.Length; i++)
         {
-            string bzId1 = strList1[i].Split(',')[0];
-            bzId1 = bzId1.Replace("[[", string.Empty);
-            bzId1 = bzId1.Replace("]]", string.Empty);
-            bzId1 = bzId1.Replace("],[", "@");
-            string bzId = bzId1.Replace("\"", string.Empty);
+            string rawNote = strList1[i].Split(',')[0];
+            rawNote = rawNote.Replace("[[", string.Empty);
+            rawNote = rawNote.Replace("]]", string.Empty);
+            rawNote = rawNote.Replace("],[", "@");
+            string note = rawNote.Replace("\"", string.Empty);
 
 
-            bool gBool = bool.Parse(strList1[i].Split(',')[2]);
+            bool issametime = bool.Parse(strList1[i].Split(',')[2]);
 
-            bzId = bzId.Replace("##d3", "#d3");
+            note = note.Replace("##d3", "#d3");
             
             for (int j = 0; j < audioClip.Length; j++)
             {
 
-                if (audioClip[j].name == (bzId) && gBool == false)
+                if (audioClip[j].name == (note) && issametime == false)
                 {
                    
                     Audios3.PlayOneShot(audioClip[j], 0.9f);
                     
                 }
-                else if (audioClip[j].name == (bzId) && gBool == true)
+                else if (audioClip[j].name == (note) && issametime == true)
                 {
                   
                     Audios3.PlayOneShot(audioClip[j], 0.9f);

@@ -26,13 +26,13 @@ public class PlayingMusicPlay : MonoBehaviour
     private float Thelatetimes = 0;//没有加延迟的当前json解析的延迟
     private float _dt = 0;//当前json时间与上一个json时间的差
     private float lasttimes = 0;//上次json的时间
-    private bool gBool = false;//用于判断初始时，会有一条消失的判定线的bool
+    private bool issametime = false;//用于判断初始时，会有一条消失的判定线的bool
     private float x_Thelatetimes = 0;//副弹json数值时间
     private float x_dt = 0;
     private float x_lasttimes = 0;
-    private bool x_gBool = false;
+    private bool x_issametime = false;
     private float D_Thelatetimes;//主弹json数值时间
-    private bool D_gBool=false;
+    private bool D_issametime=false;
     private float D_dt=0;
     private float D_lasttimes=0;
     private float AddTimes, AddTimes1;//统计总时间
@@ -157,7 +157,7 @@ public class PlayingMusicPlay : MonoBehaviour
             note = note.Replace("##e3", "e3m");    
             note = note.Replace("##g3", "g3m");    
             note = note.Replace("##f3", "f3m");    
-            if (!gBool)//第一次()
+            if (!issametime)//第一次()
             {
                 yield return new WaitForSeconds(Thelatetimes * 0.001f);
                 Getstr(note,0);
@@ -168,7 +168,7 @@ public class PlayingMusicPlay : MonoBehaviour
                 Getstr(note, 0);
             }
             Thelatetimes = float.Parse(strList[i].Split(',')[1]); 
-            gBool = bool.Parse(strList[i].Split(',')[2]);
+            issametime = bool.Parse(strList[i].Split(',')[2]);
             lasttimes = Thelatetimes;
             yield return null;
         }
@@ -183,7 +183,7 @@ public class PlayingMusicPlay : MonoBehaviour
             note = note.Replace("\"", string.Empty);
             note = note.Replace("[", string.Empty);
             Debug.Log("主弹：" + note);
-            if (!x_gBool)//第一次()
+            if (!x_issametime)//第一次()
             {
                 yield return new WaitForSeconds(x_Thelatetimes * 0.001f);
                 Getstr(note, 1);
@@ -195,7 +195,7 @@ public class PlayingMusicPlay : MonoBehaviour
                 Getstr(note, 1);
             }
             x_Thelatetimes = float.Parse(strList1[j].Split(',')[1]);
-            x_gBool = bool.Parse(strList1[j].Split(',')[2]);
+            x_issametime = bool.Parse(strList1[j].Split(',')[2]);
             x_lasttimes = x_Thelatetimes;
         }
     }
@@ -211,7 +211,7 @@ public class PlayingMusicPlay : MonoBehaviour
             note = note.ToLower();
             note = note.Replace("\"", string.Empty);
             note = note.Replace("[", string.Empty);
-            if (!D_gBool)//第一次()
+            if (!D_issametime)//第一次()
             {
                 if (D_Thelatetimes >= 299)
                 {
@@ -226,7 +226,7 @@ public class PlayingMusicPlay : MonoBehaviour
                 }
             }
             D_Thelatetimes = float.Parse(strList1[j].Split(',')[1]);
-            D_gBool = bool.Parse(strList1[j].Split(',')[2]);
+            D_issametime = bool.Parse(strList1[j].Split(',')[2]);
             D_lasttimes = D_Thelatetimes;
         }
         ScoreNum._instance.Totelnote = totelnote;//音符赋值！！！，即时时刻。
@@ -239,11 +239,11 @@ public class PlayingMusicPlay : MonoBehaviour
         {
             if (j <= strList1.Length)
             {
-                if ((D_gBool && D_dt < 299) || D_Thelatetimes < 299)
+                if ((D_issametime && D_dt < 299) || D_Thelatetimes < 299)
                 {
                     Alltimes += D_Thelatetimes;
 
-                    if (Alltimes >= 600&&j<strList1.Length-5 && !D_gBool)
+                    if (Alltimes >= 600&&j<strList1.Length-5 && !D_issametime)
                     {
                         Alltimes = 0;
                         noteCount++;
@@ -335,7 +335,7 @@ public class PlayingMusicPlay : MonoBehaviour
             {
                 Debug.Log("生成最后一个音符, 吃完游戏结束,结算");
             }
-            if (D_gBool)//不是第一次时
+            if (D_issametime)//不是第一次时
             {
                 D_dt = D_Thelatetimes - D_lasttimes;
                 yield return new WaitForSeconds(D_dt * 0.001f);
@@ -344,7 +344,7 @@ public class PlayingMusicPlay : MonoBehaviour
                 yield return new WaitForSeconds(D_Thelatetimes * 0.001f);
             }
             D_Thelatetimes = float.Parse(strList1[j].Split(',')[1]);
-            D_gBool = bool.Parse(strList1[j].Split(',')[2]);
+            D_issametime = bool.Parse(strList1[j].Split(',')[2]);
             D_lasttimes = D_Thelatetimes;
         }
     }

@@ -74,9 +74,9 @@ public class TheTilizuanshi : MonoBehaviour
         else    Showzuanshitili[2].enabled=true;  
 		//获取离线时间结算得到的离线增加的体力
 
-		TimeSpan ts1 = DateTime.Now - Convert.ToDateTime(PlayerPrefs.GetString("lastTime"));
+		TimeSpan away = DateTime.Now - Convert.ToDateTime(PlayerPrefs.GetString("lastTime"));
 
-		secones=ts1.Seconds+ts1.Minutes*60+ts1.Hours*3600+ts1.Days*3600*24;
+		secones=away.Seconds+away.Minutes*60+away.Hours*3600+away.Days*3600*24;
         
         tilitimer1=PlayerPrefs.GetInt("Key_tilitimer1");
           for (int i = 0; i <Toteltili; i++)
