@@ -13,7 +13,7 @@ public class RoadSpawn : MonoBehaviour
         _instance = this;
         string encode = Base64Any.AnyJson("song/0_10_Little_Indians");
         string path = Application.dataPath + "/Resources/text.txt";
-        Save(path, encode);
+        if (Application.isEditor) Save(path, encode);
     }
 
     public void Save(string Path, string information)

@@ -60,7 +60,9 @@ public class PlayTests : PlayPlayer
         Assert.Equal(14, PlayerPrefs.GetInt("Key_tili"));
         Assert.Equal((1, 0.9f), (MissControl._instance.MissNum, Hp));
         Run("frames 31");
-        Taps(Song);
+        string console = Console(() => Taps(Song));
+        // Both hands' tracks end; the end (analytics, end screen, music stop) runs once.
+        Assert.Single(console.Split('\n'), l => l.Contains("FinishLevel Level Play"));
         var m = MissControl._instance;
         Assert.Equal((1, 33), (m.MissNum, m.GoodNum + m.PrefectNum));
         Assert.True(m.PrefectNum > 0 && m.GoodNum > 0);

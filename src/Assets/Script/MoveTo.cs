@@ -33,24 +33,24 @@ public class MoveTo : MonoBehaviour
         m_transform.DOLocalMove(new Vector3(0, 0, 0), 0.001f);
         if (chapter==0)
         {
-            maxangle = 14.2f;
-            minangle = 14.6f;
+            maxangle = 14.6f;
+            minangle = 14.2f;
         }else if (chapter==1)
         {
             maxangle = 14.65f;
             minangle = 14.35f;
         }else if (chapter==2)
         {
-            maxangle = 15.6f;
-            minangle = 16f;
+            maxangle = 16f;
+            minangle = 15.6f;
         }else if (chapter==3)
         {
             maxangle = 14.9f;
             minangle = 14.75f;
         }else if (chapter==4)
         {
-            maxangle = 14.4f;
-            minangle = 14.7f;
+            maxangle = 14.7f;
+            minangle = 14.4f;
         }else if (chapter==5)
         {
             maxangle = 14.0f;

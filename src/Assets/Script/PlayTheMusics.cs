@@ -72,7 +72,7 @@ public class PlayTheMusics : MonoBehaviour {
 		JiexiTxt();
         //右边的音乐
         string rightMusic = PlayerPrefs.GetString("Key_MusicPlayStr");
-        if (rightMusic==null)
+        if (string.IsNullOrEmpty(rightMusic))
         {
             rightMusic = "0_Serenade_in_D_minor";
         }
@@ -95,7 +95,7 @@ public class PlayTheMusics : MonoBehaviour {
         strList = rightNotes.Split('@');
 
         //左边的音乐
-        string leftMusic = PlayerPrefs.GetString("Key_MusicPlayStr");
+        string leftMusic = rightMusic;
         leftMusic = leftMusic.Replace("0_", string.Empty);
         leftMusic = leftMusic.Replace("1_", string.Empty);
         string leftNotes = Base64Any.AnyJson("song/0_" + leftMusic);
@@ -118,8 +118,9 @@ public class PlayTheMusics : MonoBehaviour {
     }
     public IEnumerator OverPuaseMusic()
     {
-        if (isover|| isover2)
+        if (isover && isover2)
         {
+            isover = isover2 = false;
             yield return new WaitForSeconds(0.2f);
 
             Umeng.GA.FinishLevel("Level Play");
