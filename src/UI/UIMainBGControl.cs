@@ -74,7 +74,7 @@ public class UIMainBGControl : MonoBehaviour {
         DOTween.To(
             () => 0, x =>
             {
-                bgAlpha0 = x;
+                bgAlpha1 = x;
             }, bgAlpha1, 0.2f);
     }
 
@@ -84,13 +84,13 @@ public class UIMainBGControl : MonoBehaviour {
         DOTween.To(
             () => 0, x =>
             {
-                bgAlpha0 = x;
+                bgAlpha1 = x;
             }, bgAlpha1, 0.2f);
 
         DOTween.To(
            () => 0, x =>
            {
-               bgAlpha0 = x;
+               bgAlpha2 = x;
            }, bgAlpha2, 0.2f);
 
     }
@@ -102,13 +102,13 @@ public class UIMainBGControl : MonoBehaviour {
         DOTween.To(
            () => 0, x =>
            {
-               bgAlpha0 = x;
+               bgAlpha2 = x;
            }, bgAlpha2, 0.2f);
 
         DOTween.To(
           () => 0, x =>
           {
-              bgAlpha0 = x;
+              bgAlpha3 = x;
           }, bgAlpha3, 0.2f);
     }
 
@@ -125,7 +125,7 @@ public class UIMainBGControl : MonoBehaviour {
         DOTween.To(
           () => 0, x =>
           {
-              bgAlpha0 = x;
+              bgAlpha1 = x;
           }, bgAlpha1, 0.2f);
     }
    
@@ -143,7 +143,7 @@ public class UIMainBGControl : MonoBehaviour {
         DOTween.To(
           () => 0, x =>
           {
-              bgAlpha0 = x;
+              bgAlpha1 = x;
           }, bgAlpha1, 0.2f);
     }
 }

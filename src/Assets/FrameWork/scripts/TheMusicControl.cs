@@ -78,6 +78,10 @@ public class TheMusicControl : MonoBehaviour
         {
             SelectMusicLeftAndRight.zhangjies = Zhangjie.zhangjie7;
         }
+        else if (Inwhichchapter == 7)
+        {
+            SelectMusicLeftAndRight.zhangjies = Zhangjie.zhangjie8;
+        }
         string misicname = musics.Replace(" ", string.Empty);
         misicname = misicname.Replace("0_", string.Empty);
         misicname = misicname.Replace("1_", string.Empty);
@@ -997,6 +1001,8 @@ public class TheMusicControl : MonoBehaviour
         strList1 = jsonStr1.Split('@');
         
 
+        mList.Clear();
+        mList1.Clear();
         for (int i = 0; i < strList.Length; i++)
         {
             mList.Add(strList[i]);
@@ -1421,18 +1427,21 @@ public class TheMusicControl : MonoBehaviour
             {
                 ThePlaymusicStr = Musics[32];
                 PlayerPrefs.SetInt("Key_TheMusicImages", 2);
+                PlayerPrefs.SetInt("Key_TheMusicID", 32);
                
             }
             else if (ImagesEmum._instance.theImages == TheImages.Images4)
             {
                 ThePlaymusicStr = Musics[33];
                 PlayerPrefs.SetInt("Key_TheMusicImages", 3);
+                PlayerPrefs.SetInt("Key_TheMusicID", 33);
                 
             }
             else if (ImagesEmum._instance.theImages == TheImages.Images5)
             {
                 ThePlaymusicStr = Musics[34];
                 PlayerPrefs.SetInt("Key_TheMusicImages", 4);
+                PlayerPrefs.SetInt("Key_TheMusicID", 34);
                
             }
 
@@ -1446,30 +1455,35 @@ public class TheMusicControl : MonoBehaviour
             {
                 ThePlaymusicStr = Musics[35];
                 PlayerPrefs.SetInt("Key_TheMusicImages", 0);
+                PlayerPrefs.SetInt("Key_TheMusicID", 35);
                
             }
             else if (ImagesEmum._instance.theImages == TheImages.Images2)
             {
                 ThePlaymusicStr = Musics[36];
                 PlayerPrefs.SetInt("Key_TheMusicImages", 1);
+                PlayerPrefs.SetInt("Key_TheMusicID", 36);
                 
             }
             else if (ImagesEmum._instance.theImages == TheImages.Images3)
             {
                 ThePlaymusicStr = Musics[37];
                 PlayerPrefs.SetInt("Key_TheMusicImages", 2);
+                PlayerPrefs.SetInt("Key_TheMusicID", 37);
                
             }
             else if (ImagesEmum._instance.theImages == TheImages.Images4)
             {
                 ThePlaymusicStr = Musics[38];
                 PlayerPrefs.SetInt("Key_TheMusicImages", 3);
+                PlayerPrefs.SetInt("Key_TheMusicID", 38);
                 
             }
             else if (ImagesEmum._instance.theImages == TheImages.Images5)
             {
                 ThePlaymusicStr = Musics[39];
                 PlayerPrefs.SetInt("Key_TheMusicImages", 4);
+                PlayerPrefs.SetInt("Key_TheMusicID", 39);
               
             }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Singleton : MonoBehaviour {
+public class Singleton {
     public int InterstitialADNumber = 1;
     static Singleton singleton = new Singleton();
     private Singleton() { }
