@@ -202,7 +202,7 @@ public class RankingControl : MonoBehaviour
         if (ranknum == 0)
         {
             Debug.Log("单曲排行人数：" + GetandPostHttps.RankRank.Count);
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < GetandPostHttps.RankRank.Count; i++)
             {
                 try
                 {
@@ -363,7 +363,7 @@ public class RankingControl : MonoBehaviour
 
             if (panel != null)
             {
-                Destroy(panel);
+                DestroyImmediate(panel);
             }
         }
     }

@@ -105,6 +105,12 @@ public class MenuRuleTests : MenuPlayer
         Assert.Equal("Android", m.DIC_AppInfo[101][0]);
         Assert.Equal(5, m.Dic_App_Image.Count);
         Assert.Equal(64, m.Dic_App_Image[201].width);
+        // The icons' server down: the list without icons, no error page kept as one.
+        Host.RegisterServer("www.studio.example", (url, post) => throw new IOException("down"));
+        Restart();
+        Run("frames 5");
+        Assert.Equal("Sky Hop", MoreGameControl._instance.Dic_AppTitle[103]);
+        Assert.Empty(MoreGameControl._instance.Dic_App_Image);
         Host.RegisterServer("gifts.example", (url, post) => throw new IOException("down"));
         Restart();
         Run("frames 5", "click MoreGames SetActive true", "frames 5");

@@ -123,6 +123,8 @@ public class MenuTests : MenuPlayer
         Run("click RankingControl InputWorldBut", "frames 120");
         Assert.Single(Host.SceneObjects, g => g.name == "RankingPanel(Clone)");
         Assert.Equal(new[] { "Bruno", "Alice", "Chen", "Emil" }, Shown(item + "User_Name"));
+        Run("click RankingControl InputWorldBut", "click RankingControl InputWorldBut", "frames 2");
+        Assert.Single(Host.SceneObjects, g => g.name == "RankingPanel(Clone)");
         Run("click RankingControl ShowWorldRanking");
         Assert.Equal(new[] { 0f, 1f }, RankingControl._instance.ButtonColor.Select(b => b.GetComponent<Image>().color.a));
         Run("click Return ReturnSetting", "frames 2");

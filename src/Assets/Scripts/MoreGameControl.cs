@@ -182,7 +182,8 @@ public class MoreGameControl : MonoBehaviour {
         yield return www_Image;
         if (www_Image.isDone)
         {
-            Dic_App_Image.Add(appID, www_Image.texture);
+            if (string.IsNullOrEmpty(www_Image.error))
+                Dic_App_Image.Add(appID, www_Image.texture);
         }
         else
         {
@@ -191,7 +192,8 @@ public class MoreGameControl : MonoBehaviour {
                 yield return delay;
                 if (www_Image.isDone)
                 {
-                    Dic_App_Image.Add(appID, www_Image.texture);
+                    if (string.IsNullOrEmpty(www_Image.error))
+                        Dic_App_Image.Add(appID, www_Image.texture);
                     break;
                 }
             }

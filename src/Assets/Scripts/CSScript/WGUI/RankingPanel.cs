@@ -1092,12 +1092,12 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
 
                         Texture2D texture2d = www.texture;
                         Sprite sprites2d = Sprite.Create(texture2d, new Rect(0, 0, texture2d.width, texture2d.height), new Vector2(0, 0));
-                        if (sprites.name != string.Empty)
+                        if (sprites2d != null)
                         {
-                            Avator.sprite = sprites;
+                            Avator.sprite = sprites2d;
                             try
                             {
-                                AvatorB.sprite = sprites;
+                                AvatorB.sprite = sprites2d;
                             }
                             catch
                             {
@@ -1362,12 +1362,12 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
 
                             Texture2D texture2d = www.texture;
                             Sprite sprites2d = Sprite.Create(texture2d, new Rect(0, 0, texture2d.width, texture2d.height), new Vector2(0, 0));
-                            if (sprites.name != string.Empty)
+                            if (sprites2d != null)
                             {
-                                Avator.sprite = sprites;
+                                Avator.sprite = sprites2d;
                                 try
                                 {
-                                    AvatorB.sprite = sprites;
+                                    AvatorB.sprite = sprites2d;
                                 }
                                 catch
                                 {
@@ -1614,7 +1614,7 @@ public class RankingPanel : MonoBehaviour, IPointerDownHandler
         {
 
         }
-        if (int.Parse(ranknum) != 0)
+        if (!string.IsNullOrEmpty(ranknum) && int.Parse(ranknum) != 0)
         {
             try
             {

@@ -66,6 +66,7 @@ public class ShowMoreGame : MonoBehaviour {
                     }
 
                 }
+                www_Image.Dispose();
             }
           
         }
