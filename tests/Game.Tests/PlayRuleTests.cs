@@ -32,8 +32,6 @@ public class PlayRuleTests : PlayPlayer
     [Fact]
     public void SongStepsBecomeNotesInAlternateLanesAndTheirPianoNotes()
     {
-        // Eine Kleine Nachtmusik, right hand: 23 steps, g4 675 ms, d4 225 ms...: a note after each step of 300 ms or more,
-        // one for short steps that add up to 600 ms (not among the last five), the end note last.
         // No song chosen yet (the scene opened first): Serenade in D minor, both hands.
         Host.LoadScene("Play 2");
         Run("frames 1");
@@ -42,6 +40,8 @@ public class PlayRuleTests : PlayPlayer
         PlayTheMusics._instance.PlayLeftMusic();
         Run("frames 100");
         Assert.Equal("a4 d3 a4m a4 d5 d3 a4", string.Join(" ", Host.TakeSounds()));
+        // Eine Kleine Nachtmusik, right hand: 23 steps, g4 675 ms, d4 225 ms...: a note after each step of 300 ms or more,
+        // one for short steps that add up to 600 ms (not among the last five), the end note last.
         Play("Eine_Kleine_Nachtmusik");
         Run("frames 900");
         string notes = string.Join(" ", Host.SceneObjects.Where(g => g.GetComponent<enemy2>() != null).Select(g => g.name.Replace("(Clone)", "")));

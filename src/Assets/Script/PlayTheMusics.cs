@@ -95,10 +95,7 @@ public class PlayTheMusics : MonoBehaviour {
         strList = rightNotes.Split('@');
 
         //左边的音乐
-        string leftMusic = rightMusic;
-        leftMusic = leftMusic.Replace("0_", string.Empty);
-        leftMusic = leftMusic.Replace("1_", string.Empty);
-        string leftNotes = Base64Any.AnyJson("song/0_" + leftMusic);
+        string leftNotes = Base64Any.AnyJson("song/0_" + rightMusic);
         leftNotes = leftNotes.Replace("[[", string.Empty);
         leftNotes = leftNotes.Replace("]]", string.Empty);
         leftNotes = leftNotes.Replace("],[", "@");
